@@ -1,0 +1,4 @@
+public interface IWindowListUpdate
+{
+    void OnWindowListPositionChanged(ref System.Windows.Rect rcList);
+}

@@ -1,0 +1,6 @@
+using System.Windows;
+
+public interface IWindowTreeUpdate
+{
+    void OnWindowTreePositionChanged(ref Rect rcTree);
+}

@@ -1,0 +1,9 @@
+namespace Qualeno.FileSelect
+{
+    class GlobalObjects
+    {
+        public static ErrorNotifyHandler g_MusicHandler = null;
+        public static ErrorEventArgs g_MusicParam = null;
+
+    }
+}

@@ -1,0 +1,4 @@
+namespace Qualeno.FileSelect
+{
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+}

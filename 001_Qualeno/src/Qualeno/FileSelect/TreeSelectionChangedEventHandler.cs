@@ -1,0 +1,4 @@
+namespace Qualeno.FileSelect
+{
+    public delegate void TreeSelectionChangedEventHandler(object sender, SelectionChangedEventArgsTree e);
+}

@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+  public delegate void ExportProgressFinishedEventHandler(
+    IExportProgressWindow sender, ExportProgressFinishedEventArgs e
+  );
+}

@@ -1,0 +1,7 @@
+namespace Briradex.Export {
+  public enum ExportResult {
+    ErError = -1,
+    ErSucceeded = 0,
+    ErCanceled,
+  }
+}

@@ -1,0 +1,7 @@
+namespace Briradex.Export {
+	internal enum FieldOrder {
+		KeepSource = 0,
+		Top,
+		Bottom,
+	}
+}

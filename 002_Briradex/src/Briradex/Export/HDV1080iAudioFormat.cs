@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+	internal enum HDV1080iAudioFormat {
+		STANDER = 0,
+	}
+}

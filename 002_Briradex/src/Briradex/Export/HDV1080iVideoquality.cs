@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+	internal enum HDV1080iVideoquality {
+		STANDER = 0,
+	}
+}

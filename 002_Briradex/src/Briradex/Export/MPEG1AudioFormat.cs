@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+	internal enum MPEG1AudioFormat {
+		STANDER = 0,
+	}
+}

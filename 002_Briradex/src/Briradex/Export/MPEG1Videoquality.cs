@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+	internal enum MPEG1Videoquality {
+		STANDER = 0,
+	}
+}

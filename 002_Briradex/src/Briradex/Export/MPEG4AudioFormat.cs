@@ -1,0 +1,5 @@
+namespace Briradex.Export {
+	internal enum MPEG4AudioFormat {
+		STANDER = 0,
+	}
+}

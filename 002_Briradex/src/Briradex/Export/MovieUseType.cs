@@ -1,0 +1,7 @@
+namespace Briradex.Export {
+	internal enum MovieUseType {
+		HD = 0,
+		SD,
+		WEB
+	}
+}

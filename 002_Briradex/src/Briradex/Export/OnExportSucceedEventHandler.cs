@@ -1,0 +1,5 @@
+using System;
+
+namespace Briradex.Export {
+  public delegate void OnExportSucceedEventHandler(object sender, EventArgs e);
+}

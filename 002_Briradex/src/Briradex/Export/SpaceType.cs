@@ -1,0 +1,8 @@
+namespace Briradex.Export {
+  public enum SpaceType
+  {
+    TotolSize = 0,
+    UseSize,
+    FreeSize,
+  }
+}

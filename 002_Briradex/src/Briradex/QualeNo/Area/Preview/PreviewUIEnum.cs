@@ -1,0 +1,6 @@
+namespace Briradex.QualeNo.Area.Preview {
+	public enum PreviewUIEnum {
+		CommentEditUI = 0,
+		ChangeContentUI = 1
+	}
+}

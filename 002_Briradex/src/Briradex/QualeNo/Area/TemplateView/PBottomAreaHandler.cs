@@ -1,0 +1,3 @@
+namespace Briradex.QualeNo.Area.TemplateView {
+  public delegate void PBottomAreaHandler(object sender, BottomAreaEventArgs args);
+}

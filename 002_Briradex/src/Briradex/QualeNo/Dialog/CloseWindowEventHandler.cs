@@ -1,0 +1,3 @@
+namespace Briradex.QualeNo.Dialog {
+  public delegate void CloseWindowEventHandler();
+}

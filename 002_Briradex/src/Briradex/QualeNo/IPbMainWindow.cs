@@ -1,0 +1,5 @@
+namespace Briradex.QualeNo {
+  internal interface IPbMainWindow {
+    bool HasChildDialogShowing { get; }
+  }
+}

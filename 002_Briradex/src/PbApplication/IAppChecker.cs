@@ -1,0 +1,6 @@
+namespace PbApplication {
+  public interface IAppChecker {
+    bool Check();
+    CheckerType CheckerType {get;}
+  }
+}

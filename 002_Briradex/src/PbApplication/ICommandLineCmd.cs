@@ -1,0 +1,6 @@
+namespace PbApplication {
+  public interface ICommandLineCmd {
+    ICommandLineParameter Parameter { get;}
+    CommandOption CommandOption { get;}
+  }
+}

@@ -1,0 +1,7 @@
+namespace PbApplication {
+  public interface  ICommandLineParameter {
+    object CommandValue {
+      get;
+    }
+  }
+}

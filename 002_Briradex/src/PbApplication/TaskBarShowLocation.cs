@@ -1,0 +1,11 @@
+namespace PbApplication
+{
+    public enum TaskBarShowLocation
+    {
+        ShowTop,
+        ShowLeft,
+        ShowRight,
+        ShowBottom
+    }
+
+}

@@ -1,0 +1,20 @@
+namespace PbApplication
+{
+    /// <summary>
+    /// A command line parameter that is not recognized
+    /// </summary>
+    public class UnKnownParameter : ICommandLineParameter
+    {
+        private object m_CommandValue;
+
+        public UnKnownParameter(object commandValue)
+        {
+            m_CommandValue = commandValue;
+        }
+
+        public object CommandValue
+        {
+            get { return m_CommandValue; }
+        }
+    }
+}

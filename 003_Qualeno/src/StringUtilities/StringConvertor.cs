@@ -1,0 +1,129 @@
+#define TRACE
+
+using System;
+using System.Diagnostics;
+
+namespace StringUtilities
+{
+    //Base class for string convertors
+    internal abstract partial class StringConvertorBase : IDisposable
+    {
+        protected unsafe std.lc* m_vec_hglobal;
+        protected unsafe std.lc* m_vec_bstr;
+
+        protected StringConvertorBase()
+        {
+            InternalInit();
+        }
+
+        void DisposeCore()
+        {
+            InternalCleanUp();
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                DisposeCore();
+            }
+            else
+            {
+                InternalCleanUp();
+                Trace.WriteLine("Finalizer should not have got called");
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+    internal class StringConvertor : StringConvertorBase
+    {
+        protected string m_String;
+
+        public unsafe StringConvertor(char* s)
+        {
+            bool OK = false;
+            try
+            {
+                if (s == null)
+                {
+                    throw new Exception("You need to pass a non-null BSTR");
+                }
+
+                m_String = new string(s);
+                OK = true;
+            }
+            finally
+            {
+                if (!OK)
+                {
+                    Dispose(true);
+                }
+            }
+        }
+
+        public StringConvertor(char[] s)
+        {
+            bool OK = false;
+            try
+            {
+                if (s == null)
+                {
+                    throw new Exception("You need to pass a non-null Char array");
+                }
+                m_String = new string(s);
+                OK = true;
+            }
+            finally
+            {
+                if (!OK)
+                {
+                    Dispose(true);
+                }
+            }
+        }
+
+        public StringConvertor(string s)
+        {
+            m_String = s;
+            bool OK = false;
+            try
+            {
+                if (m_String == null)
+                {
+                    throw new Exception("You need to pass a non-null String");
+                }
+                OK = true;
+            }
+            finally
+            {
+                if (!OK)
+                {
+                    Dispose(true);
+                }
+            }
+        }
+
+        //Makes it more visible and explicit that the value of the instance is
+        //reported rather than the variable name :)
+        public override string ToString()
+        {
+            return m_String;
+        }
+
+        public string op_Implicit()
+        {
+            return m_String;
+        }
+
+        public char[] CharArray
+        {
+            get { return m_String.ToCharArray(); }
+        }
+    }
+}

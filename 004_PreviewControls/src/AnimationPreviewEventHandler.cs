@@ -1,0 +1,6 @@
+using System;
+
+namespace PreviewControls
+{
+    public delegate void AnimationPreviewEventHandler(object sender, EventArgs e);
+}

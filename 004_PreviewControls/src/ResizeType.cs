@@ -1,0 +1,9 @@
+namespace PreviewControls
+{
+    public enum ResizeType
+    {
+        RESZIEHORIZONTAL,
+        RESZIEVERTICAL,
+        RESZIECORNER
+    }
+}

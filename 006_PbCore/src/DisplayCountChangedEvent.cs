@@ -1,0 +1,4 @@
+namespace PbCore
+{
+    public delegate void DisplayCountChangedEventHandler(object sender, DisplayCountChangedEventArgs e);
+}

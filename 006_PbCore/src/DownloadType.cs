@@ -1,0 +1,10 @@
+namespace PbCore
+{
+    public enum DownloadType : int
+    {
+        NONE,
+        Downloading,
+        DownloadFail,
+        DownloadSucceed
+    }
+}

@@ -1,0 +1,11 @@
+namespace PbCore
+{
+    public enum DragDropFileType : int
+    {
+        UnKnown,
+        Material,
+        Directory,
+        Project,
+        Music
+    }
+}

@@ -1,0 +1,4 @@
+namespace PbCore
+{
+	public delegate void GuestReceivedEventHandler(object sender, GuestReceivedArgs e);
+}

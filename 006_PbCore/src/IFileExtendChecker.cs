@@ -1,0 +1,10 @@
+using System;
+
+
+namespace PbCore
+{
+    interface IFileExtendChecker
+    {
+        bool Check(String fileName);
+    }
+}

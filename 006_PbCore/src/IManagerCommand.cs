@@ -1,0 +1,8 @@
+namespace PbCore
+{
+	public interface IManagerCommand
+	{
+		void ForwardExcute();
+		void RearwardExcute();
+	}
+}

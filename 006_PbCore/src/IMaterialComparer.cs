@@ -1,0 +1,10 @@
+using System.Windows;
+using PbResource;
+
+namespace PbCore
+{
+    public interface IMaterialComparer
+    {
+        int Compare(IMaterialAdvanceBase leftMaterial, IMaterialAdvanceBase rightMaterial);
+    }
+}

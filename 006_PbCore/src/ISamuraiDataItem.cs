@@ -1,0 +1,16 @@
+namespace PbCore
+{
+    /// <summary>
+    /// ISamuraiDataItem
+    /// </summary>
+	public interface ISamuraiDataItem
+	{
+        /// <summary>
+        /// Type
+        /// </summary>
+        SamuraiDataItemType Type
+        {
+            get;
+        }
+	}
+}

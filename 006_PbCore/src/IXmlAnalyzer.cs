@@ -1,0 +1,15 @@
+using System.Xml;
+
+
+namespace PbCore
+{
+	interface IXmlAnalyzer
+	{
+		XmlNode AnalyzeNode
+		{
+			get;
+		}
+
+		void Analyze();
+	}
+}

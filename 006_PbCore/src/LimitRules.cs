@@ -1,0 +1,8 @@
+namespace PbCore
+{
+    internal enum LimitRules : int
+    {
+        Free,
+        ForeInWorkArea
+    }
+}

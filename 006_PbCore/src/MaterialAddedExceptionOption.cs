@@ -1,0 +1,13 @@
+using System;
+
+namespace PbCore
+{
+	[Flags]
+	public enum MaterialAddedExceptionOption : int
+	{
+		UnKnown,
+		Missing,
+		Existed,
+		OverSize
+	}
+}

@@ -1,0 +1,5 @@
+namespace PbCore
+{
+	// マテリアル置き換え終了する
+	public delegate void MaterialReplaceFinishedEventHandler(MaterialReplaceFinishedEventArgs e);
+}

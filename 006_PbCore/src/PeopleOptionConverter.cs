@@ -1,0 +1,11 @@
+using PbResource;
+
+namespace PbCore
+{
+    public class PeopleOptionConverter 
+    {
+        public PeopleOptionConverter()
+        {
+        }
+   }
+}

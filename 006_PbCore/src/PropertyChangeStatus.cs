@@ -1,0 +1,11 @@
+using System;
+
+namespace PbCore
+{
+    [Flags]
+    public enum PropertyChangeStatus
+    {
+        Default  = 0,
+        Changed = 1 << 0
+    }
+}

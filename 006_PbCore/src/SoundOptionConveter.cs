@@ -1,0 +1,11 @@
+using DataSource.MaterialData.PlayBarSetting;
+using System.Windows;
+
+namespace PbCore
+{
+    public class SoundOptionConveter
+    {
+        public SoundOptionConveter()
+        { }
+    }
+}

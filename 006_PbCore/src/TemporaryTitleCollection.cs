@@ -1,0 +1,10 @@
+using System.Collections.ObjectModel;
+using Qualeno.DataSource.TemplateData;
+
+
+namespace PbCore
+{
+    public class TemporaryTitleCollection : ObservableCollection<TemporaryTitle>
+    {
+    }
+}
