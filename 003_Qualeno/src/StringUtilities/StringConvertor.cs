@@ -2,18 +2,50 @@
 
 using System;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 
 namespace StringUtilities
 {
     //Base class for string convertors
     internal abstract partial class StringConvertorBase : IDisposable
     {
-        protected unsafe std.lc* m_vec_hglobal;
-        protected unsafe std.lc* m_vec_bstr;
+        protected unsafe byte* m_vec_hglobal;
+        protected unsafe byte* m_vec_bstr;
 
         protected StringConvertorBase()
         {
             InternalInit();
+        }
+
+        ~StringConvertorBase()
+        {
+            Dispose(false);
+        }
+
+        // Allocates the two 16-byte native vectors, zeroed.
+        protected unsafe void InternalInit()
+        {
+            m_vec_hglobal = (byte*)Marshal.AllocHGlobal(16);
+            m_vec_bstr = (byte*)Marshal.AllocHGlobal(16);
+            for (int i = 0; i < 16; i++)
+            {
+                m_vec_hglobal[i] = 0;
+                m_vec_bstr[i] = 0;
+            }
+        }
+
+        protected unsafe void InternalCleanUp()
+        {
+            if (m_vec_hglobal != null)
+            {
+                Marshal.FreeHGlobal((IntPtr)m_vec_hglobal);
+                m_vec_hglobal = null;
+            }
+            if (m_vec_bstr != null)
+            {
+                Marshal.FreeHGlobal((IntPtr)m_vec_bstr);
+                m_vec_bstr = null;
+            }
         }
 
         void DisposeCore()
@@ -116,9 +148,10 @@ namespace StringUtilities
             return m_String;
         }
 
-        public string op_Implicit()
+        // Implicit conversion from StringConvertor to string
+        public static implicit operator string(StringConvertor sc)
         {
-            return m_String;
+            return sc.m_String;
         }
 
         public char[] CharArray
