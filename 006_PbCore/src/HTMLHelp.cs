@@ -56,6 +56,10 @@ namespace PbCore
         IDH_TRADEMARK = 61,
         IDH_FORMAT = 62,
         IDH_TROUBLE = 63,
+        Template = IDH_SELECT_THEME,
+        HID_VMS_05_020_000 = IDH_MATERIAL_WINDOW,
+        M_General_Preview = IDH_PREVIEW_WINDOW,
+        M_General_PreviewQualitySetting = IDH_APLSET_PREVIEW,
     }
 
     /// <summary>
