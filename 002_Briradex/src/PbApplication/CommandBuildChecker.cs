@@ -31,13 +31,13 @@ namespace PbApplication
 
         private static bool CheckMaterial(string value)
         {
-            bool bCheck = FileChecker.CheckFile(value, FileType.SOURCE_IMAGE);
+            bool bCheck = FileChecker.CheckFile(value, FileType.Material);
             return bCheck;
         }
 
         private static bool CheckProject(string value)
         {
-            bool bCheck = FileChecker.CheckFile(value, FileType.PROJECT_FILE);
+            bool bCheck = FileChecker.CheckFile(value, FileType.ProjectFile);
             return bCheck;
         }
 
@@ -53,7 +53,7 @@ namespace PbApplication
 
         private static bool CheckInputFile(string value)
         {
-            bool bCheck = FileChecker.CheckFile(value, FileType.TIMELINE_FILE);
+            bool bCheck = FileChecker.CheckFile(value, FileType.ProjectFile);
             return bCheck;
         }
     }

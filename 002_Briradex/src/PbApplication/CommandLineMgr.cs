@@ -189,7 +189,7 @@ namespace PbApplication
                         {
                             // Get a filefinder to find all material
                             FileFinder finder = new FileFinder();
-                            finder.FoundFile(new string[] { commandValue }, DirectoryLevel.TopDirectoryOnly);
+                            finder.FoundFile(new string[] { commandValue }, DirectoryLevel.First);
 
                             if (finder.MaterialList != null && ((ArrayList)finder.MaterialList).Count > 0)
                             {
@@ -298,7 +298,7 @@ namespace PbApplication
                 return CommandOption.Material;
             }
 
-            if (FileChecker.CheckFile(commnadValue, FileType.Project))
+            if (FileChecker.CheckFile(commnadValue, FileType.ProjectFile))
             {
                 return CommandOption.Project;
             }
