@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
+using PbApplication;
 
 namespace PbCore
 {
@@ -108,7 +109,7 @@ namespace PbCore
                         {
                             value = TaskBarShowLocation.ShowTop;
                             m_TaskBarWidth = rect.Right;
-                            m_TaskBarHeight = rect.Bottom - rect.Left;
+                            m_TaskBarHeight = rect.Bottom - rect.Top;
                         }
                         else
                         {
