@@ -1,5 +1,4 @@
 using System;
-using PbStory;
 namespace PbCore
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using PbStory;
 using System.Windows;
 
 namespace PbCore

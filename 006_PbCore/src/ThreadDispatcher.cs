@@ -84,6 +84,7 @@ namespace PbCore
             }
 
             m_Thread = new Thread(ThreadProcess);
+            m_Thread.IsBackground = true;
             m_Thread.Start();
         }
 

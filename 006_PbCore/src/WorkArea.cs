@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
+using PbApplication;
 
 namespace PbCore
 {

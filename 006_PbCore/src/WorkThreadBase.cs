@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using EngineFacadeIF.Movie;
 using PbResource;
-using PbStory;
 
 namespace PbCore
 {

@@ -1,0 +1,11 @@
+using System;
+
+namespace PbCore
+{
+    /// <summary>
+    /// A manager received an error
+    /// </summary>
+    public class MangerReceiveErrorEventArgs : EventArgs
+    {
+    }
+}

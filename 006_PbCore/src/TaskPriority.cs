@@ -1,0 +1,13 @@
+namespace PbCore
+{
+    /// <summary>
+    /// Priority of a task command in the queue of ThreadTaskManager
+    /// </summary>
+    public enum TaskPriority : int
+    {
+        /// <summary>
+        /// Normal
+        /// </summary>
+        Normal
+    }
+}

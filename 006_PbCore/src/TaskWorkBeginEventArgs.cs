@@ -1,0 +1,11 @@
+using System;
+
+namespace PbCore
+{
+    /// <summary>
+    /// A task command starts its work
+    /// </summary>
+    public class TaskWorkBeginEventArgs : EventArgs
+    {
+    }
+}

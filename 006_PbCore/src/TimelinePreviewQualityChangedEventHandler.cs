@@ -1,0 +1,7 @@
+namespace PbCore
+{
+    /// <summary>
+    /// The timeline preview quality changes or changed
+    /// </summary>
+    public delegate void TimelinePreviewQualityChangedEventHandler(TimelinePreviewQualityChangedEventArgs e);
+}
