@@ -117,7 +117,7 @@ namespace PbCore
             IMusicData item = null;
             List<SearchCondition> scList = new List<SearchCondition>();
             SearchCondition sc = new SearchCondition();
-            sc.Type = SearchConditionType.MusicFileName;
+            sc.Type = SearchConditionType.SearchByFilename;
             sc.Value.Add(fileName);
             scList.Add(sc);
 
@@ -147,7 +147,7 @@ namespace PbCore
             string thumbnailPath = null;
             List<SearchCondition> scList = new List<SearchCondition>();
             SearchCondition sc = new SearchCondition();
-            sc.Type = SearchConditionType.Album;
+            sc.Type = SearchConditionType.SearchByAlbum;
             sc.Value.Add(album);
             scList.Add(sc);
 
@@ -280,7 +280,7 @@ namespace PbCore
                 if (((ChannelAdvanceList)channel).ListType == ChannelListEnum.ALL
                     || ((ChannelAdvanceList)channel).ListType == ChannelListEnum.ChannelALL)
                 {
-                    sc.Type = SearchConditionType.ChannelAll;
+                    sc.Type = SearchConditionType.SearchByAll;
                 }
             }
             if (channel is IHasChannelData)
@@ -291,13 +291,13 @@ namespace PbCore
                 {
                     sc.AddItem(data.ChannelBit.ToString());
                     sc.AddItem(DateTime.Now.AddDays(-30).ToString("s"));
-                    sc.Type = SearchConditionType.ChannelLatest;
+                    sc.Type = SearchConditionType.SearchByRegisteredDateTime;
                 }
                 //指定频道代表除Latest频道以外的其他频道
                 else
                 {
                     sc.AddItem(data.ChannelBit.ToString());
-                    sc.Type = SearchConditionType.Channel;
+                    sc.Type = SearchConditionType.SearchByChannel;
                 }
             }
             searchConditions.Add(sc);

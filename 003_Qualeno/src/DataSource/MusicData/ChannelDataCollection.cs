@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MusicDataSource;
 using System.Threading;
 
 namespace Qualeno.DataSource.MusicData
@@ -12,6 +11,11 @@ namespace Qualeno.DataSource.MusicData
         ChannelDataState m_State = ChannelDataState.BEFORE_PROCESSING;
         ManualResetEvent m_hEvent = new ManualResetEvent(true);
         object m_pCritical = new object();
+
+        public ChannelDataCollection() : base(new List<IChannelData>())
+        {
+            m_plist = Items;
+        }
 
         void DisposeCore()
         {
@@ -144,7 +148,7 @@ namespace Qualeno.DataSource.MusicData
             }
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             System.GC.SuppressFinalize(this);

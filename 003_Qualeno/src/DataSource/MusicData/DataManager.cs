@@ -94,7 +94,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
             // 全Vepデータ管理下の楽曲を更新
             ret = this.CreateMusicData(contentID, sizeProps, pPropertyList);
-            ret = this.CreateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
+            ret &= this.CreateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
             //chシーク処理
             UpdateMusicNumInChannel();
 
@@ -116,7 +116,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
             // 全Vepデータ管理下の楽曲を更新
             ret = this.RemoveMusicDataByContentID(contentID);
-            ret = this.RemoveMusicDataFromChannelDataCollection(contentID);
+            ret &= this.RemoveMusicDataFromChannelDataCollection(contentID);
             UpdateMusicNumInChannel();
 
             int resultValue;
@@ -137,7 +137,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
 
             ret = UpdateMusicDataByContentID(contentID, sizeProps, pPropertyList);
-            ret = UpdateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
+            ret &= UpdateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
             UpdateMusicNumInChannel();
 
             int resultValue;
@@ -193,11 +193,13 @@ namespace Qualeno.DataSource.MusicData
                 {
                     if (0 == String.Compare(tmp, ((MusicData)itemChannelTmp.Musics[i]).ContentID))
                     {
-                        itemChannelTmp.RemoveMusicData((MusicData)itemChannelTmp.Musics[i]);
-                        itemChannelTmp.RemoveMusicDataEx((MusicData)itemChannelTmp.Musics[i]);
+                        MusicData music = (MusicData)itemChannelTmp.Musics[i];
+                        itemChannelTmp.RemoveMusicData(music);
+                        itemChannelTmp.RemoveMusicDataEx(music);
 
                         hasMusic = true;
                         cnt = itemChannelTmp.Musics.Count;
+                        i--;
                     }
                 }
             }

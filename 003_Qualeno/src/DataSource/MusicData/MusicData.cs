@@ -1,5 +1,4 @@
 using System;
-using MusicDataSource;
 using System.ComponentModel;
 
 namespace Qualeno.DataSource.MusicData
@@ -22,7 +21,7 @@ namespace Qualeno.DataSource.MusicData
         int m_TrackNum = 0;
         double m_Length = 0.0;
         bool m_Protected = false;
-        AudioCodecType m_CodecAudioType = AudioCodecType.WMA;
+        AudioCodecType m_CodecAudioType = AudioCodecType.Codec_Audio_WMF;
 
         void DisposeCore()
         {
@@ -104,6 +103,7 @@ namespace Qualeno.DataSource.MusicData
 
         public virtual AudioCodecType CodecAudioType
         {
+            get { return m_CodecAudioType; }
             set { m_CodecAudioType = value; }
         }
 

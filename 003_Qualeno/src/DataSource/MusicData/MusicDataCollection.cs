@@ -1,5 +1,4 @@
 using System;
-using MusicDataSource;
 using System.Threading;
 using System.Reflection;
 
@@ -110,7 +109,7 @@ namespace Qualeno.DataSource.MusicData
             }
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             System.GC.SuppressFinalize(this);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using MusicDataSource;
 
 namespace Qualeno.DataSource.MusicData
 {
@@ -16,6 +15,7 @@ namespace Qualeno.DataSource.MusicData
 
         public virtual CategoryType Type
         {
+            get { return m_Type; }
             set { m_Type = value; }
         }
 
@@ -147,11 +147,26 @@ namespace Qualeno.DataSource.MusicData
             }
             data = m_MusicDic[item.Filename];
             m_MusicDic.Remove(item.Filename);
-            m_pMusics.Remove(item);
+            m_pMusics.Remove(data);
             if (m_pMusics.Count <= 0)
             {
                 m_HasMusic = false;
             }
+            m_MusicCount = (uint)m_pMusics.Count;
+        }
+
+        /// <summary>楽曲の削除(ファイル名の変わった楽曲もインスタンスで削除する)</summary>
+        public void RemoveMusicDataEx(MusicData item)
+        {
+            foreach (KeyValuePair<string, IMusicData> pair in new List<KeyValuePair<string, IMusicData>>(m_MusicDic))
+            {
+                if (pair.Value == item)
+                {
+                    m_MusicDic.Remove(pair.Key);
+                }
+            }
+            m_pMusics.Remove(item);
+            m_HasMusic = (m_pMusics.Count > 0);
             m_MusicCount = (uint)m_pMusics.Count;
         }
 

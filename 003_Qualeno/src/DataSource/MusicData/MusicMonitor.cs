@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MusicDataSource;
 using StringUtilities;
 
 namespace Qualeno.DataSource.MusicData

@@ -1,0 +1,7 @@
+namespace Qualeno.MusicAccessFacade
+{
+    /// <summary>
+    /// エラー受信イベントハンドラー
+    /// </summary>
+    public delegate void ErrorHandler(object sender, IErrorEventArgs param);
+}
