@@ -2,7 +2,7 @@ using System;
 using System.Windows.Threading;
 using Qualeno.EngineFacade;
 using Qualeno.DataSource;
-using Qualeno.DataAccess;
+using ProjectData = Qualeno.DataSource.ProjectData;
 using PbCore;
 
 namespace PbCore

@@ -2,7 +2,6 @@ using System.Text;
 using System.Windows.Data;
 using System;
 using System.Globalization;
-using PbResource.StringLoader;
 
 namespace PbCore
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Threading;
 
-using PbError = PbResource.ErrorCode.PbError;
 using SEnv = PbCore.PBEnvironment;
 using PbResource;
 

@@ -9,7 +9,6 @@ using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource.TemplateData;
 using Qualeno.DataSource.PreviewData;
 using Qualeno.EngineFacade;
-using PbResource.UserMessagePractice;
 using PbResource;
 
 namespace PbCore

@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using Qualeno.DataSource.ProjectData;
 using System.ComponentModel;
 
-using PbResource.StringLoader;
 
 namespace PbCore
 {

@@ -3,7 +3,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Qualeno.DataSource;
 
-using PbResource.StringLoader;
 
 using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource.PresentationSetting;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using PbResource.Resource;
 
 using Qualeno.DataSource;
 using Qualeno.HelperFacade;
