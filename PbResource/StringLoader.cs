@@ -1,15 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
 namespace PbResource
 {
     /// <summary>
-    /// Minimal placeholder so that files naming PbResource compile in this branch;
-    /// the string table's StringLoader (issue 3) replaces it at merge.
+    /// Gives the program's texts by key, from the string table shipped next to the program (StringTable.xml).
     /// </summary>
     public class StringLoader
     {
-        private static StringLoader m_GlobalStringLoader = new StringLoader();
+        #region Members
+        private const string TABLE_FILE_NAME = "StringTable.xml";
 
+        private static readonly StringLoader m_GlobalStringLoader = new StringLoader();
+
+        private readonly Dictionary<string, string> m_Strings = new Dictionary<string, string>();
+        private string m_Language = string.Empty;
+        #endregion
+
+        #region Constructor
         /// <summary>
-        /// The loader the program uses.
+        /// Reads the string table.
+        /// </summary>
+        public StringLoader()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, TABLE_FILE_NAME);
+            if (!File.Exists(path))
+            {
+                return;
+            }
+
+            XmlDocument table = new XmlDocument();
+            table.Load(path);
+            m_Language = table.DocumentElement.GetAttribute("language");
+            foreach (XmlElement item in table.DocumentElement.GetElementsByTagName("String"))
+            {
+                m_Strings[item.GetAttribute("key")] = item.InnerText;
+            }
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// The loader the whole program shares.
         /// </summary>
         public static StringLoader GlobalStringLoader
         {
@@ -17,11 +51,28 @@ namespace PbResource
         }
 
         /// <summary>
-        /// Returns the key itself.
+        /// The language of the table (a culture name such as "en-US").
+        /// </summary>
+        internal string Language
+        {
+            get { return m_Language; }
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// The text of a key; the key itself when the table lacks it, empty for no key. Never null.
         /// </summary>
         public string GetString(string key)
         {
-            return key;
+            if (key == null)
+            {
+                return string.Empty;
+            }
+
+            string text;
+            return m_Strings.TryGetValue(key, out text) ? text : key;
         }
+        #endregion
     }
 }
