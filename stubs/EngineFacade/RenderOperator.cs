@@ -1,0 +1,135 @@
+// Stands in for the renderer of the native video engine (Qualeno.EngineFacade): on Start it creates the output
+// file (empty: nothing is encoded) and reports progress to 100 percent on its own thread, then the end; Cancel
+// stops it, deletes the file and reports an error.
+using System;
+using System.IO;
+using System.Threading;
+using Qualeno.DataSource.RenderData;
+using Qualeno.DataSource.TemplateData;
+
+namespace Qualeno.EngineFacade
+{
+    internal class RenderOperator : IRenderOperator
+    {
+        #region Constants
+        private const int STEP_PERCENT = 5;
+        private const int STEP_MILLISECONDS = 100;
+        #endregion
+
+        #region Fields
+        private readonly RenderCommand m_Operate = new RenderCommand();
+        private readonly RenderHandler m_EventHandler = new RenderHandler();
+        private string m_ExportFilename = string.Empty;
+        private ExportMediaType m_ExportType = ExportMediaType.EotMp4;
+        private AspectType m_AspectType = AspectType.AspectHD;
+        private RenderMP4AVCQuality m_Mp4AvcQuality = RenderMP4AVCQuality.HighProfile;
+        private ExportPriority m_Priority = ExportPriority.Normal;
+        private uint m_AduioChannel = 2;
+        private uint m_Rendermode = 1;
+        private volatile bool m_IsCancelled = false;
+        #endregion
+
+        #region Constructor
+        internal RenderOperator()
+        {
+            m_Operate.OnCommandChange += new RenderCommandHandler(OnCommandChange);
+        }
+        #endregion
+
+        #region IRenderOperator Members
+        public string ExportFilename
+        {
+            get { return m_ExportFilename; }
+            set { m_ExportFilename = value; }
+        }
+
+        public ExportMediaType ExportType
+        {
+            get { return m_ExportType; }
+            set { m_ExportType = value; }
+        }
+
+        public AspectType AspectType
+        {
+            get { return m_AspectType; }
+            set { m_AspectType = value; }
+        }
+
+        public RenderMP4AVCQuality Mp4AvcQuality
+        {
+            get { return m_Mp4AvcQuality; }
+            set { m_Mp4AvcQuality = value; }
+        }
+
+        public ExportPriority Priority
+        {
+            get { return m_Priority; }
+            set { m_Priority = value; }
+        }
+
+        public uint AduioChannel
+        {
+            get { return m_AduioChannel; }
+            set { m_AduioChannel = value; }
+        }
+
+        public uint Rendermode
+        {
+            get { return m_Rendermode; }
+            set { m_Rendermode = value; }
+        }
+
+        public RenderCommand Operate
+        {
+            get { return m_Operate; }
+        }
+
+        public RenderHandler EventHandler
+        {
+            get { return m_EventHandler; }
+        }
+        #endregion
+
+        #region Methods
+        private void OnCommandChange(RenderCommand command, object param)
+        {
+            if (RenderCommandID.Start == command.Id)
+            {
+                m_IsCancelled = false;
+                Thread thread = new Thread(Run);
+                thread.IsBackground = true;
+                thread.Start();
+            }
+            else
+            {
+                m_IsCancelled = true;
+            }
+        }
+
+        private void Run()
+        {
+            try
+            {
+                File.Create(m_ExportFilename).Dispose();
+            }
+            catch (Exception)
+            {
+                m_EventHandler.raise_OnRenderError(this, new RenderEventArgs(0));
+                return;
+            }
+            for (int percent = 0; percent <= 100; percent += STEP_PERCENT)
+            {
+                if (m_IsCancelled)
+                {
+                    File.Delete(m_ExportFilename);
+                    m_EventHandler.raise_OnRenderError(this, new RenderEventArgs(percent));
+                    return;
+                }
+                m_EventHandler.raise_OnRenderProgress(this, new RenderEventArgs(percent));
+                Thread.Sleep(STEP_MILLISECONDS);
+            }
+            m_EventHandler.raise_OnRenderEnd(this, new RenderEventArgs(100));
+        }
+        #endregion
+    }
+}
