@@ -1,6 +1,5 @@
 using Qualeno.DataSource.PreviewData;
 using Qualeno.DataSource.ProjectData;
-using Qualeno.DataSource.ProjectData.ImplProviders;
 
 
 namespace PbCore
