@@ -6,7 +6,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>ネイティブ関数</summary>
-internal static unsafe class Module1
+internal static unsafe partial class Module1
 {
     /// <summary>BSTRの文字数</summary>
     public static uint SysStringLen(char* bstr)

@@ -1,0 +1,7 @@
+// Stand-in for HWND__, the native window handle that 001's shell tree/list windows (CFileTree, CFileList) pass
+// to the Win32 window functions of Module1: an opaque type, only its pointer is used.
+
+/// <summary>ウィンドウハンドル</summary>
+public struct NativeWindowHandle
+{
+}
