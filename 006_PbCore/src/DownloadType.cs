@@ -5,6 +5,15 @@ namespace PbCore
         NONE,
         Downloading,
         DownloadFail,
-        DownloadSucceed
+        DownloadSucceed,
+        Start,
+        InMainWindow,
+        InDownLoadDialog,
+        install,
+        upgrade,
+        exit,
+        PbDownLoadProject,
+        PbDownLoadMaterialAndEffect,
+        PbNoDownload
     }
 }

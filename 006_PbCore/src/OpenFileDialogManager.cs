@@ -1,8 +1,5 @@
 using PbCore;
 using Qualeno.EngineFacade;
-using Qualeno.MaterialData;
-using Qualeno.MusicData;
-using Qualeno.MusicDataAccess;
 using PbResource;
 using System;
 using System.IO;

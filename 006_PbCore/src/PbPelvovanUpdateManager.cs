@@ -108,7 +108,7 @@ namespace PbCore
             {
                 Thread commandThread = new Thread(CommandManage);
 
-                m_WaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
+                m_WaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset);
                 m_InstallHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
                 commandThread.IsBackground = true;
                 m_CommandQueue = new Queue<CommandObject>();
@@ -270,7 +270,6 @@ namespace PbCore
             {
                 if (m_CommandQueue.Count == 0)
                 {
-                    m_WaitHandle.Reset();
                     m_WaitHandle.WaitOne();
                 }
                 if (m_CommandQueue.Count > 0)
@@ -325,7 +324,7 @@ namespace PbCore
 
             try
             {
-                result = DetectPELVOVANUpdataInstalled();
+                result = PELVOVANUpdate.DetectPELVOVANUpdataInstalled();
             }
             catch (Exception)
             {
@@ -345,7 +344,7 @@ namespace PbCore
 
             try
             {
-                result = DetectPELVOVANUpdataAvailable();
+                result = PELVOVANUpdate.DetectPELVOVANUpdataAvailable();
             }
             catch (Exception)
             {
@@ -364,7 +363,7 @@ namespace PbCore
 
             try
             {
-                DetectHomepageAvailable(m_AppId, ref result);
+                PELVOVANUpdate.DetectHomepageAvailable(m_AppId, ref result);
             }
             catch (Exception)
             {
@@ -383,7 +382,7 @@ namespace PbCore
 
             try
             {
-                result = GotoHomePage(appWnd, m_AppId, m_AppTitle);
+                result = PELVOVANUpdate.GotoHomePage(appWnd, m_AppId, m_AppTitle);
             }
             catch (Exception)
             { }
@@ -404,11 +403,11 @@ namespace PbCore
             try
             {
                 string message = StringLoader.GlobalStringLoader.GetString("CMN_VSSU_STR_1");
-                result = CheckforUpdata(appWnd, m_AppId, m_AppTitle, message);
+                result = PELVOVANUpdate.CheckforUpdata(appWnd, m_AppId, m_AppTitle, message);
 
                 if (result == OPER_SUCCEED)
                 {
-                    GetUndoCheckState(ref result);
+                    PELVOVANUpdate.GetUndoCheckState(ref result);
 
                     if (result == IS_OK)
                     {
@@ -436,7 +435,7 @@ namespace PbCore
         /// </summary>
         private static void CancelDownLoad()
         {
-            Int16 result = CancelUpdata(m_AppId);
+            Int16 result = PELVOVANUpdate.CancelUpdata(m_AppId);
 
             if (Canceled != null)
             {
@@ -462,10 +461,10 @@ namespace PbCore
                 switch (strId)
                 {
                     case PELVOVAN_UPDATE_ID:
-                        resultString = GetUpdataMenuName();
+                        resultString = PELVOVANUpdate.GetUpdataMenuName();
                         break;
                     case PELVOVAN_HOME_PAGE_ID:
-                        resultString = GetHomePageMenuName();
+                        resultString = PELVOVANUpdate.GetHomePageMenuName();
                         break;
                     default:
                         break;
@@ -503,7 +502,7 @@ namespace PbCore
                     if (cycleTime.CompareTo(difference) >= 0)
                     {
                         Int16 result = S_VU_UNKNOWN;
-                        result = GetSupportInfo(m_AppId, ref resultFlag);
+                        result = PELVOVANUpdate.GetSupportInfo(m_AppId, ref resultFlag);
                         if (result != S_VU_OK)
                         {
                             UpdateLastCheckTime();
@@ -540,11 +539,11 @@ namespace PbCore
             try
             {
                 string message = StringLoader.GlobalStringLoader.GetString("CMN_VSSU_STR_1");
-                Int16 result = ShowUpdataInfo(appWnd, m_AppId, m_AppTitle, message);
+                Int16 result = PELVOVANUpdate.ShowUpdataInfo(appWnd, m_AppId, m_AppTitle, message);
 
                 if (result == OPER_SUCCEED)
                 {
-                    GetUndoCheckState(ref result);
+                    PELVOVANUpdate.GetUndoCheckState(ref result);
 
                     if (result == IS_OK)
                     {
