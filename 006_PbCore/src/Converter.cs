@@ -7,7 +7,6 @@ using System.Globalization;
 using Qualeno.DataSource.ProjectData;
 using Qualeno.EngineFacade;
 using Qualeno.DataSource.PreviewData;
-using PbMaterialMetadataForm;
 using PbResource;
 
 #endregion

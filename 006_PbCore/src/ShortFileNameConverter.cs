@@ -18,7 +18,7 @@ namespace PbCore
             { 
                 return FullName.Substring(FullName.LastIndexOf(Path.DirectorySeparatorChar) + 1); 
             }
-            return string.Empty;
+            return FullName;
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace PbCore
         {
             if (!string.IsNullOrEmpty(fullFileName))
             {
-                return 0 <= fullFileName.LastIndexOf('.') ? fullFileName.Substring(fullFileName.LastIndexOf('.')) : string.Empty;
+                return fullFileName.LastIndexOf(Path.DirectorySeparatorChar) < fullFileName.LastIndexOf('.') ? fullFileName.Substring(fullFileName.LastIndexOf('.')) : string.Empty;
             }
 
             return string.Empty;

@@ -1,4 +1,3 @@
-using DataSource.MaterialData.PlayBarSetting;
 using System.Windows;
 
 namespace PbCore

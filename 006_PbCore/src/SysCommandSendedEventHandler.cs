@@ -1,0 +1,9 @@
+using System;
+
+namespace PbCore
+{
+    /// <summary>
+    /// An ISysCommandReceiver sent its system command
+    /// </summary>
+    public delegate void SysCommandSendedEventHandler(object sender, EventArgs e);
+}
