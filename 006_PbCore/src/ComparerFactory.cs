@@ -1,6 +1,5 @@
 using System.Collections;
 using System.ComponentModel;
-using PbMaterialMetadataForm;
 
 namespace PbCore
 {

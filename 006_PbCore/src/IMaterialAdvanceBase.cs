@@ -6,7 +6,6 @@ using System.Collections;
 using HELPER = Qualeno.HelperFacade.HelperFacade;
 
 using Qualeno.HelperFacade;
-using Qualeno.MaterialFacade;
 using Qualeno.DataSource.ProjectData;
 using PbResource;
 
@@ -115,5 +114,31 @@ namespace PbCore
         }
 
         void ReleaseFacadeMaterial();
+
+        /// <summary>
+        /// False while the file's drive or network folder cannot be reached
+        /// </summary>
+        Boolean IsAvailablePath
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// True for a material of the browsing pool (not of the project)
+        /// </summary>
+        Boolean IsIexploreMaterial
+        {
+            get;
+        }
+
+        /// <summary>
+        /// The priority marks saved with the project (frames of a video; 0 for a marked still)
+        /// </summary>
+        IList PriorityList
+        {
+            get;
+            set;
+        }
     }
 }

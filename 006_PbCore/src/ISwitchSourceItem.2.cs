@@ -1,7 +1,6 @@
 using System;
 
 using Qualeno.HelperFacade;
-using Qualeno.MaterialFacade;
 using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource.TemplateData;
 

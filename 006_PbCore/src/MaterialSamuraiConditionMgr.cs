@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MusicDataAccess;
 
 namespace PbCore
 {

@@ -43,7 +43,7 @@ namespace PbCore
         private static Border m_playBorder = null;
 
         // 素材集合
-        private static MaterialAdvanceCollection m_MaterialCollection = null;
+        private static MaterialAdvanceCollection m_MaterialCollection = new MaterialAdvanceCollection();
         public static MaterialAdvanceCollection m_IexploreMaterialCollection = null;
 
         // 當前使用的集合

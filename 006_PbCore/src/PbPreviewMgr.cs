@@ -10,7 +10,6 @@ using PreData = Qualeno.DataSource.PreviewData;
 using ProData = Qualeno.DataSource.ProjectData;
 using StringLoader = PbResource.StringLoader;
 using Qualeno.DataSource.PreviewData;
-using PbMaterialMetadataForm;
 using Qualeno.DataSource.ProjectData;
 using System.Collections.Generic;
 

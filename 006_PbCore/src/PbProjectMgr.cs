@@ -1801,7 +1801,7 @@ namespace PbCore
 
         private static void OnProjectLoading(ProjectLoadingEventArgs e)
         {
-            if (ProjectCreating != null)
+            if (ProjectLoading != null)
             {
                 ProjectLoading(e);
             }

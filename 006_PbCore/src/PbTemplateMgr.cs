@@ -288,8 +288,11 @@ namespace PbCore
                     {
                         if (String.Compare(categoryName, collection[i].CategoryName, true) != 0)
                         {
-                            TemplateAdvance splittor = TemplateAdvanceFactory.CreateTemplateSplittor(collection[i].CategoryName);
-                            collection.Insert(i, splittor);
+                            if (!collection[i].IsSplittor)
+                            {
+                                TemplateAdvance splittor = TemplateAdvanceFactory.CreateTemplateSplittor(collection[i].CategoryName);
+                                collection.Insert(i, splittor);
+                            }
                             categoryName = collection[i].CategoryName;
                         }
                     }

@@ -7,7 +7,6 @@ using System.IO;
 using Qualeno.DataSource.ProjectData;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Qualeno.DataSource.SourceData;
 
 namespace PbCore
 {

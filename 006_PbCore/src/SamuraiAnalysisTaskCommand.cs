@@ -2,10 +2,8 @@ using System;
 using System.Threading;
 using Qualeno.HelperFacade;
 
-using PbMediaData;
 using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource;
-using Qualeno.DataSource.MessageBus;
 
 namespace PbCore
 {

@@ -1,5 +1,4 @@
 using Qualeno.HelperFacade;
-using Qualeno.DataSource.SourceData;
 
 namespace PbCore
 {

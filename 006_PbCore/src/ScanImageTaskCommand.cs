@@ -1,7 +1,5 @@
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
-using DataSource;
-using EngineFacadeIF;
 
 
 namespace PbCore
@@ -74,7 +72,7 @@ namespace PbCore
 				else
 				{
 					m_Range.ValideRange.EndIndex = OldIndex - 1;
-					m_Range.InvalidRange.BeginIndex = NewIndex + NewRange + 1;
+					m_Range.InvalidRange.BeginIndex = NewIndex + NewRange;
 				}
 			}
 		}

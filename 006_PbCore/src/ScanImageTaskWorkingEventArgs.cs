@@ -1,5 +1,4 @@
 using System;
-using EngineFacadeIF;
 
 namespace PbCore
 {

@@ -8,7 +8,7 @@ using System.Collections;
 
 namespace PbCore
 {
-    internal enum TemplateSortMode
+    public enum TemplateSortMode
     {
         Ascending = ListSortDirection.Ascending,
         Descending = ListSortDirection.Descending

@@ -4,7 +4,6 @@ using System.Drawing;
 using Qualeno.DataSource;
 using Qualeno.HelperFacade;
 using Qualeno.DataSource.ProjectData;
-using PbMediaData;
 using System.Threading;
 using System.Windows.Media;
 
@@ -56,7 +55,7 @@ namespace PbCore
                 {
                     continue;
                 }
-                if (m_collection[index].Type != MaterialType.Picture || m_collection[index].ImageSource != null)
+                if (m_collection[index].Type != SourceType.Video || m_collection[index].ImageSource != null)
                 {
                     continue;
                 }

@@ -1,10 +1,11 @@
 // Part of the stand-in for the native video engine (Qualeno.EngineFacade): the project file. An XML file holding
-// what the project holds: its settings, template (with the texts of its titles), music, materials and, once the
-// timeline is made, the timeline in a <drp_edit> element (one <source> per clip, with its range and title).
-// Materials are read again from their files on load.
+// what the project holds: its settings, template (with the texts of its titles), music, materials (with the user's
+// priority marks) and, once the timeline is made, the timeline in a <drp_edit> element (one <source> per clip, with
+// its range and title). Materials are read again from their files on load.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using Qualeno.DataSource.ProjectData;
@@ -57,7 +58,8 @@ namespace Qualeno.EngineFacade
                     new XAttribute("file", material.Filename),
                     new XAttribute("orientation", material.Orientation),
                     new XAttribute("treeD", material.TreeDFrameStructure),
-                    new XAttribute("date", material.DateTime ?? string.Empty)));
+                    new XAttribute("date", material.DateTime ?? string.Empty),
+                    new XAttribute("priority", string.Join(" ", PriorityOf(material)))));
             }
             root.Add(materialsElement);
             if (null != timeline)
@@ -154,6 +156,10 @@ namespace Qualeno.EngineFacade
                     material.Orientation = Parse(element, "orientation", material.Orientation);
                     material.TreeDFrameStructure = Parse(element, "treeD", material.TreeDFrameStructure);
                     material.DateTime = TitleXml.Text(element, "date", material.DateTime);
+                    foreach (string frame in TitleXml.Text(element, "priority", string.Empty).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        material.PriorityList.Add(ulong.Parse(frame));
+                    }
                     project.Materials.Add(material);
                     if (null != track)
                     {
@@ -182,6 +188,13 @@ namespace Qualeno.EngineFacade
                 project.TimelineObject = ReadTimeline(timeline, materials);
             }
             return project;
+        }
+
+        /// <summary>The priority marks of a material (frames), none for a material of another kind</summary>
+        private static IEnumerable<ulong> PriorityOf(IMaterial material)
+        {
+            Material own = material as Material;
+            return null == own ? new ulong[0] : own.PriorityList.Cast<ulong>();
         }
 
         private static ITemplate ReadTemplate(XElement element, CategoryCollection categories)

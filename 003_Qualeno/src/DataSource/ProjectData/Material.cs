@@ -1,3 +1,5 @@
+using System.Collections;
+
 namespace Qualeno.DataSource.ProjectData
 {
     /// <summary>A picture or movie file of the project, as the engine read it</summary>
@@ -22,6 +24,7 @@ namespace Qualeno.DataSource.ProjectData
         private MaterialState m_DecoderState = MaterialState.NORMAL;
         private StillOrientationEnum m_Orientation = StillOrientationEnum.OrientationNormal;
         private TreeDStructureInfoEnum m_TreeDFrameStructure = TreeDStructureInfoEnum.NoTreeD;
+        private IList m_PriorityList = new ArrayList();
         #endregion
 
         #region Constructor
@@ -110,6 +113,15 @@ namespace Qualeno.DataSource.ProjectData
         public bool IsOriginal3D
         {
             get { return m_IsOriginal3D; }
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>The user's priority marks, saved with the project (frames of a movie; 0 for a marked still)</summary>
+        public IList PriorityList
+        {
+            get { return m_PriorityList; }
+            set { m_PriorityList = value ?? new ArrayList(); }
         }
         #endregion
     }

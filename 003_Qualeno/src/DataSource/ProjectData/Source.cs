@@ -7,7 +7,7 @@ namespace Qualeno.DataSource.ProjectData
     {
         #region Fields
         private readonly Timeline m_Timeline;
-        private readonly IMaterial m_Material;
+        private IMaterial m_Material;
         private readonly IRange m_ActiveRange;
         private readonly IRange m_TimelineRange;
         private ITitle m_Title;
@@ -24,9 +24,11 @@ namespace Qualeno.DataSource.ProjectData
         #endregion
 
         #region ISource Members
+        /// <summary>The material the clip shows; setting it makes the clip show another material</summary>
         public IMaterial Material
         {
             get { return m_Material; }
+            set { m_Material = value; }
         }
 
         public string VedioFile

@@ -1,0 +1,7 @@
+namespace PbCore
+{
+    /// <summary>
+    /// A project is being loaded
+    /// </summary>
+    public delegate void ProjectLoadingEventHandler(ProjectLoadingEventArgs e);
+}
