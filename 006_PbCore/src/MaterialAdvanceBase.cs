@@ -15,7 +15,7 @@ namespace PbCore
     /// A material of the tray: the engine's material (IMaterial) with what the tray shows and keeps of it
     /// (picture, priority mark, filter state, Samurai analysis, where the timeline uses it).
     /// </summary>
-    public abstract class MaterialAdvanceBase : IMaterialAdvanceBase
+    public abstract class MaterialAdvanceBase : SamuraiItemBase, IMaterialAdvanceBase
     {
         #region Constants
 
@@ -32,18 +32,12 @@ namespace PbCore
         private ImageSource m_ImageSource = null;
         private IThumbnailImage m_ThumbnailImage = null;
         private Visibility m_ShowSelectPriority = Visibility.Hidden;
-        private Visibility m_ShowHighLight = Visibility.Hidden;
-        private Visibility m_FilterVisibility = Visibility.Visible;
-        private SamuraiStatus m_Status = SamuraiStatus.NotCheck;
         private ArrayList m_TempPriorityArray = new ArrayList();
         private IList m_PriorityList = new ArrayList();
         private int m_ExpandInsertIndex = 0;
         private bool m_IsAvailablePath = true;
         private string m_PresentationTime = string.Empty;
         private ObservableCollection<IRange> m_PresentationTimeList = new ObservableCollection<IRange>();
-        private SamuraiPointStructArrayList m_PointList = new SamuraiPointStructArrayList();
-        private IHelperSamuraiItem m_Item = null;
-        private samurai_state m_State = samurai_state.SAMURAI_STATE_NOT_ANALYZED;
 
         private bool m_IsPeopleItem = false;
         private bool m_IsSmileItem = false;
@@ -61,21 +55,6 @@ namespace PbCore
         protected MaterialAdvanceBase(IMaterial material)
         {
             m_Material = material;
-        }
-
-        #endregion
-
-        #region Events
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
         }
 
         #endregion
@@ -176,7 +155,7 @@ namespace PbCore
         /// <summary>
         /// Path of the file (the same as Filename)
         /// </summary>
-        public string FilePath
+        public override string FilePath
         {
             get { return m_Material.Filename; }
         }
@@ -413,89 +392,13 @@ namespace PbCore
 
         #endregion
 
-        #region IHelperSamurai Members
-
-        /// <summary>
-        /// The analysis of the file; the helper service gives none while the file is not analysed
-        /// </summary>
-        public IHelperSamuraiItem Item
-        {
-            get { return m_Item; }
-        }
-
-        public samurai_state State
-        {
-            get { return m_State; }
-        }
-
-        #endregion
-
-        #region ISamuraiItemBase Members
-
-        /// <summary>
-        /// Asks whether the analysis is reachable; without a helper analysis the state stays as it is
-        /// </summary>
-        public void CheckOnLine()
-        {
-        }
-
-        public virtual void ResetSamuraiItemBase()
-        {
-            m_Item = null;
-            m_State = samurai_state.SAMURAI_STATE_NOT_ANALYZED;
-            ResetSamuraiSearchItem();
-        }
-
-        #endregion
-
         #region ISamuraiSearchItem Members
-
-        public SamuraiPointStructArrayList PointList
-        {
-            get { return m_PointList; }
-        }
-
-        public SamuraiStatus Status
-        {
-            get { return m_Status; }
-            set
-            {
-                m_Status = value;
-                OnPropertyChanged("Status");
-            }
-        }
-
-        public Visibility ShowHighLight
-        {
-            get { return m_ShowHighLight; }
-            set
-            {
-                m_ShowHighLight = value;
-                OnPropertyChanged("ShowHighLight");
-            }
-        }
-
-        public Visibility FilterVisibility
-        {
-            get { return m_FilterVisibility; }
-            set
-            {
-                m_FilterVisibility = value;
-                OnPropertyChanged("FilterVisibility");
-            }
-        }
-
-        public void ResetSamuraiSearchItem()
-        {
-            m_PointList.Clear();
-            ShowHighLight = Visibility.Hidden;
-        }
 
         /// <summary>
         /// Shows the material when it passes the tray's filter (kind, people, voices, smiles, bad shots) and
         /// counts it among the filter's results
         /// </summary>
-        public void UpdateFilterVisibility()
+        public override void UpdateFilterVisibility()
         {
             bool filterToAnimation;
             bool filterToStill;

@@ -1,9 +1,7 @@
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
 using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource.TemplateData;
-using Qualeno.HelperFacade;
 
 namespace PbCore
 {
@@ -11,7 +9,7 @@ namespace PbCore
     /// An item of the storyboard: a clip of the timeline (Video) or a title of the template (Title),
     /// with its place, picture and comment; also an item of the seek bar (Duration).
     /// </summary>
-    public class SourceAdvance : ISamuraiThumbnailItem, INotifyPropertyChanged
+    public class SourceAdvance : SamuraiItemBase, ISamuraiThumbnailItem
     {
         #region Fields
 
@@ -28,11 +26,6 @@ namespace PbCore
         private ImageSource m_ImageSource = null;
         private Visibility m_IsPlaying = Visibility.Hidden;
 
-        private IHelperSamuraiItem m_Item = null;
-        private SamuraiStatus m_Status = SamuraiStatus.NotCheck;
-        private Visibility m_ShowHighLight = Visibility.Hidden;
-        private Visibility m_FilterVisibility = Visibility.Visible;
-        private SamuraiPointStructArrayList m_PointList = new SamuraiPointStructArrayList();
         private bool m_IsFillThumbnailData = false;
         private SamuraiDataList m_ThumbnailDataList = new SamuraiDataList();
         private SamuraiMarkList m_MarkList = new SamuraiMarkList();
@@ -58,21 +51,6 @@ namespace PbCore
             m_Type = SourceType.Video;
             m_Index = index;
             m_TitleIndex = index;
-        }
-
-        #endregion
-
-        #region Events
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
         }
 
         #endregion
@@ -267,80 +245,9 @@ namespace PbCore
 
         #region IHelperSamurai Members
 
-        public string FilePath
+        public override string FilePath
         {
             get { return VedioFile; }
-        }
-
-        public samurai_state State
-        {
-            get { return samurai_state.SAMURAI_STATE_NOT_ANALYZED; }
-        }
-
-        /// <summary>
-        /// The analysis of the clip's material (taken from the tray's material)
-        /// </summary>
-        public IHelperSamuraiItem Item
-        {
-            get { return m_Item; }
-            set { m_Item = value; }
-        }
-
-        #endregion
-
-        #region ISamuraiItemBase Members
-
-        /// <summary>
-        /// Asks whether the analysis is reachable; without a helper analysis nothing changes
-        /// </summary>
-        public void CheckOnLine()
-        {
-        }
-
-        public void ResetSamuraiItemBase()
-        {
-            m_Item = null;
-            ResetSamuraiSearchItem();
-        }
-
-        #endregion
-
-        #region ISamuraiSearchItem Members
-
-        public SamuraiPointStructArrayList PointList
-        {
-            get { return m_PointList; }
-        }
-
-        public SamuraiStatus Status
-        {
-            get { return m_Status; }
-            set { m_Status = value; }
-        }
-
-        public Visibility ShowHighLight
-        {
-            get { return m_ShowHighLight; }
-            set { m_ShowHighLight = value; }
-        }
-
-        /// <summary>
-        /// The storyboard is not filtered: always visible
-        /// </summary>
-        public Visibility FilterVisibility
-        {
-            get { return m_FilterVisibility; }
-            set { m_FilterVisibility = value; }
-        }
-
-        public void ResetSamuraiSearchItem()
-        {
-            m_PointList.Clear();
-            m_ShowHighLight = Visibility.Hidden;
-        }
-
-        public void UpdateFilterVisibility()
-        {
         }
 
         #endregion
