@@ -1,6 +1,7 @@
 // Stands in for the renderer of the native video engine (Qualeno.EngineFacade): on Start it creates the output
 // file (empty: nothing is encoded) and reports progress to 100 percent on its own thread, then the end; Cancel
-// stops it, deletes the file and reports an error.
+// stops it, deletes the file and reports an error. The settings (kind, qualities, standard, enhancement, out point)
+// are kept and change nothing.
 using System;
 using System.IO;
 using System.Threading;
@@ -23,6 +24,11 @@ namespace Qualeno.EngineFacade
         private ExportMediaType m_ExportType = ExportMediaType.EotMp4;
         private AspectType m_AspectType = AspectType.AspectHD;
         private RenderMP4AVCQuality m_Mp4AvcQuality = RenderMP4AVCQuality.HighProfile;
+        private RenderAVCHDQuality m_AvchdQuality = RenderAVCHDQuality.BQ_HIGH;
+        private RenderMPEG2Quality m_Mpeg2Quality = RenderMPEG2Quality.MQ_NINEMBPS;
+        private ExportStandar m_Standard = ExportStandar.EsNTSC;
+        private RenderEnhanceVideo m_EnhanceVideo = RenderEnhanceVideo.EV_DISABLED;
+        private int m_OutPoint = -1;
         private ExportPriority m_Priority = ExportPriority.Normal;
         private uint m_AduioChannel = 2;
         private uint m_Rendermode = 1;
@@ -59,6 +65,36 @@ namespace Qualeno.EngineFacade
         {
             get { return m_Mp4AvcQuality; }
             set { m_Mp4AvcQuality = value; }
+        }
+
+        public RenderAVCHDQuality AvchdQuality
+        {
+            get { return m_AvchdQuality; }
+            set { m_AvchdQuality = value; }
+        }
+
+        public RenderMPEG2Quality Mpeg2Quality
+        {
+            get { return m_Mpeg2Quality; }
+            set { m_Mpeg2Quality = value; }
+        }
+
+        public ExportStandar Standard
+        {
+            get { return m_Standard; }
+            set { m_Standard = value; }
+        }
+
+        public RenderEnhanceVideo EnhanceVideo
+        {
+            get { return m_EnhanceVideo; }
+            set { m_EnhanceVideo = value; }
+        }
+
+        public int OutPoint
+        {
+            get { return m_OutPoint; }
+            set { m_OutPoint = value; }
         }
 
         public ExportPriority Priority

@@ -96,7 +96,7 @@ namespace Briradex.Export
 
         protected override ExportResult AfterExport()
         {
-            return ExportResult.ErSucceeded;
+            return File.Exists(m_tmpPrjFilePath) ? ExportResult.ErSucceeded : ExportResult.ErError;
         }
         #endregion
 

@@ -23,7 +23,7 @@ namespace Briradex.Export
                 this.DoExport();
             }
 
-            this.AfterExport();
+            m_ExportResult = this.AfterExport();
 
             return m_ExportResult;
         }

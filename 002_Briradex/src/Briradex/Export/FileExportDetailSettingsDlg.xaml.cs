@@ -96,6 +96,17 @@ namespace Briradex.Export
         public FileExportDetailSettingsDlg()
         {
             this.InitializeComponent();
+            this.Title = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_TITLE");
+            this.fileNameTxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_FILE_NAME");
+            this.fileExportToTxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_FOLDER");
+            this.btnOutputFolderChange.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_FOLDER_CHANGE");
+            this.ckboPMBFolder.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_PMB_FOLDER");
+            this.fileTypeTxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_FILE_TYPE");
+            this.videoQualityTxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_QUALITY");
+            this.movieModelTxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_VIDEO_MODE");
+            this.chckboDescription.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_OPTF_OPTIMIZE");
+            this.btnOK.Content = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CMMN_BTN_OK");
+            this.btnCancel.Content = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CMMN_BTN_CANCEL");
 
             ////Initialize Optimize Value
             this.m_iOptimize = PbExportManager.OptimizeExportMgr;
@@ -301,7 +312,7 @@ namespace Briradex.Export
                 }
                 else if ((int)HDExportType.MVC == PbExportManager.HDTypeExportMgr
                     && PbCore.PbProjectMgr.IsCurrent3DTemplate
-                    && PbCore.PbProjectMgr.IsHaveMVCLisence)
+                    && PbCore.PbProjectMgr.IsHaveMVCLisence && !PbCore.PbProjectMgr.Is3DTo2DCheckBoxChecked)
                 {
                     this.cboFileType.SelectedIndex = 2;
                 }
@@ -649,6 +660,7 @@ namespace Briradex.Export
                         PbCore.PbMessageBox.ShowMaxPathOverInfo(this);
                         bIsInouthold = false;
                     }
+                    this.m_strFileName = tempname;
                 }
 
                 if (bIsInouthold)

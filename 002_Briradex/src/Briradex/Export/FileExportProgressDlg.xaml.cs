@@ -8,6 +8,7 @@ namespace Briradex.Export
     using System.Windows.Threading;
     using PbCore;
     using IWin32Window = System.Windows.Forms.IWin32Window;
+    using FileExportProgressPage = ExportProgressPage;
 
     public partial class FileExportProgressDlg : Window, IMessageBoxParent, IWin32Window, IExportProgressWindow
     {
@@ -41,6 +42,9 @@ namespace Briradex.Export
             this.fraExport.Navigate(this.m_FileExportProgressPage);
             this.m_FileExportProgressPage.Start();
             this.btnStop.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_PRGF_STR_11");
+            this.Title = PbResource.StringLoader.GlobalStringLoader.GetString("D_PRGF_TITLE");
+            this.txtFileOutPut.Text = PbResource.StringLoader.GlobalStringLoader.GetString("D_PRGF_WRITING");
+            this.txtFileFinish.Text = PbResource.StringLoader.GlobalStringLoader.GetString("D_PRGF_FINISHED");
             this.btnStop.IsDefault = false;
             this.m_EpfEventargs.ExportFinishedResult = ExportResult.ErCanceled;
         }

@@ -8,7 +8,6 @@ using System.IO;
 using System.Windows.Controls;
 
 using PbCore;
-using PbDataSource;
 using PbResource;
 
 namespace Briradex.Export
@@ -157,6 +156,10 @@ namespace Briradex.Export
             AccessText per = new AccessText();
             per.Text = StringLoader.GlobalStringLoader.GetString("D_PRGF_STR_11");
             btnStop.Content = per;
+            Title = StringLoader.GlobalStringLoader.GetString("D_UPLD_TITLE");
+            txtFileExport.Text = StringLoader.GlobalStringLoader.GetString("D_UPLD_WRITING");
+            txtFileUpload.Text = StringLoader.GlobalStringLoader.GetString("D_UPLD_SENDING");
+            txtFileFinish.Text = StringLoader.GlobalStringLoader.GetString("D_PRGF_FINISHED");
 
             m_EpfEventargs.ExportFinishedResult = ExportResult.ErCanceled;
         }
@@ -489,6 +492,7 @@ namespace Briradex.Export
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
+            base.OnClosed(e);
             Application.Current.SessionEnding -= new SessionEndingCancelEventHandler(Current_SessionEnding);
             m_FileExportProgressPage.ExportSucceed -= new OnExportSucceedEventHandler(FileExportProgressPage_ExportSucceed);
             m_FileExportProgressPage.ExportError -= new OnExportErrorEventHandler(FileExportProgressPage_ExportError);

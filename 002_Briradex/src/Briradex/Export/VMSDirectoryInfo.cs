@@ -116,7 +116,7 @@ namespace Briradex.Export
                     DriveInfo di = new DriveInfo(path);
                     if (di.IsReady)
                     {
-                        dSpace = di.TotalFreeSpace;
+                        dSpace = di.AvailableFreeSpace;
                     }
                 }
                 else
@@ -126,7 +126,7 @@ namespace Briradex.Export
                     long TotalNumberOfFreeBytes = 0;
                     DiskInfoManager.GetDiskFreeSpaceEx(path, out FreeBytesAvailable, out TotalNumberOfBytes, out TotalNumberOfFreeBytes);
 
-                    dSpace = TotalNumberOfFreeBytes;
+                    dSpace = FreeBytesAvailable;
                 }
             }
             catch

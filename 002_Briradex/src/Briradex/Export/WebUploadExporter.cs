@@ -5,7 +5,6 @@ namespace Briradex.Export
     using System.Collections.Generic;
 
     using PbApplication;
-    using PbApplication.PropertyData;
     using Qualeno.DataSource.WebData;
 
     using PbCore;
@@ -185,7 +184,7 @@ namespace Briradex.Export
             }
             FileUploadProgressDlg.FilePath = String.Empty;
             PbExportManager.ReleaseResources();
-            return ExportResult.ErSucceeded;
+            return this.ExportRet;
         }
 
         /// <summary>
@@ -253,7 +252,7 @@ namespace Briradex.Export
             if (maxSize > maxDuration * (MP4_VIDEO_BITRATE_9M + MP4_AUDIO_BITRATE) / MESC)
             {
                 if (String.Compare(PbExportManager.SelectedServiceType,YOUTUBE, StringComparison.OrdinalIgnoreCase) == 0 
-                    && !PbEnvironment.WebUploadHD)
+                    && !PBEnvironment.WebUploadHD)
                 {
                      //Youtuble high(144p,240p,360p,480p) output as avc standard setting, not using highdefinate when only high.
                         PbExportManager.WebMP4AVCQuality = RenderMP4AVCQuality.AVC_HP_3E;

@@ -37,6 +37,7 @@ namespace Briradex.Export
 		public WebUploadSettingPage()
 		{
 			this.InitializeComponent();
+			this.cbx3Dto2Dweb.Content = PbResource.StringLoader.GlobalStringLoader.GetString("D_UPLD_3D_TO_2D");
 		}
 		private List<IServicesInfo> m_ServicesList;
 		private bool m_IsFirstLoaded = true;
