@@ -7,6 +7,8 @@ namespace PbCore
 		NVIDIA_3D_VISION = 0x01,
 		PELVOVAN_3D_PANEL = 0x02,
 		SUPER_D = 0x04,
+		DEV_NVIDIA_3D = NVIDIA_3D_VISION,	// name in PreviewDlg
+		DEV_3D_MONITOR = PELVOVAN_3D_PANEL,	// name in PreviewDlg
 
 
 		HDMI_NVIDIA = 0x00010000,

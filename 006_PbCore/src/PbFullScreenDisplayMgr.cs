@@ -54,6 +54,8 @@ namespace PbCore
         {
             UnregisterEvents();
             m_CurrentWin = null;
+            m_Timer.Stop();
+            m_Timer.Dispose();
             m_Timer = null;
         }
 

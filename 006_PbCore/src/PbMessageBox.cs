@@ -1711,6 +1711,28 @@ namespace PbCore
             return m_Converter.ConverteForm(result);
         }
 
+        // 概要 ： プレビュー画質についての案内 (shown once at the first preview; its tick is HiddenMessage bit 4)
+        public static MessageBoxResult ShowExcuseAboutPreviewMessage(IMessageBoxParent parent, ref bool IsChecked)
+        {
+            if ((PBEnvironment.HiddenMessage & 4) == 4) {
+                IsChecked = true;
+                return MessageBoxResult.Yes;
+            }
+
+            string message = m_stringLoader.GetString("PB_MSG_PREVIEW_QUALITY_INFO");
+
+            System.Windows.Forms.DialogResult result = CheckedMessageBox.ShowCheckedIconMessageBox(
+                (parent != null) ? parent.WPFWindow : null,
+                message, m_strTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, out IsChecked);
+
+            if (result == System.Windows.Forms.DialogResult.Yes && IsChecked == true) {
+                PBEnvironment.HiddenMessage |= 4;
+            }
+
+            FocusParentAffterShown.Focus(parent);
+            return m_Converter.ConverteForm(result);
+        }
+
         // 概要 ： 要SDK　3D機器表示の情報
         public static MessageBoxResult Show3DPanelInitializeInfo(IMessageBoxParent parent)
         {

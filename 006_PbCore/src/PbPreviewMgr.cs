@@ -231,7 +231,7 @@ namespace PbCore
                     PbFacadeManager.CreateHelperFacde().EnableScreenProtect(true);
                     PbFacadeManager.CreateHelperFacde().EnableSleep(true);
 
-                    playCommand.Id = PreviewCommandID.Play;
+                    playCommand.Id = PreviewCommandID.Destroy;
                     playCommand.raise_OnCommandChange(null);
 
                     playBorder.Child = null;

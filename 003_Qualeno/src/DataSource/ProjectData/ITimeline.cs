@@ -8,5 +8,8 @@ namespace Qualeno.DataSource.ProjectData
 
         /// <summary>The clip at the index</summary>
         ISource this[int index] { get; }
+
+        /// <summary>Length of the movie in milliseconds</summary>
+        ulong TimeLength { get; }
     }
 }

@@ -12,6 +12,7 @@ using PbResource;
 
 using PbCore;
 using PbControls;
+using ErrorEventArgs = PbCore.ErrorEventArgs;
 #endregion
 
 namespace Briradex.QualeNo.Area.Preview
@@ -58,10 +59,42 @@ namespace Briradex.QualeNo.Area.Preview
         public MenuArea()
         {
             InitializeComponent();
+            InitText();
 
             this.Unloaded += new RoutedEventHandler(MenuArea_Unloaded);
 
             InitSizeAndQulity();
+        }
+
+        /// <summary>
+        /// The texts of the menu buttons and items, from the string table
+        /// </summary>
+        private void InitText()
+        {
+            StringLoader loader = StringLoader.GlobalStringLoader;
+            mbFile.Content = loader.GetString("M_PREV_STR_1");
+            menuProjectOpen.Header = loader.GetString("M_PREV_STR_1_1");
+            menuProjectSave.Header = loader.GetString("M_PREV_STR_1_2");
+            menuProjectSaveAs.Header = loader.GetString("M_PREV_STR_1_3");
+            menuTemplateChange.Content = loader.GetString("M_PREV_STR_2");
+            menuBGMChange.Content = loader.GetString("M_PREV_STR_3");
+            menuTitleContentEdit.Content = loader.GetString("M_PREV_STR_4");
+            menuMaterialChange.Content = loader.GetString("M_PREV_STR_5");
+            mbTools.Content = loader.GetString("M_PREV_STR_6");
+            menuSizeSetting.Header = loader.GetString("M_PREV_STR_6_1");
+            menuActualPixels.Header = loader.GetString("M_PREV_STR_6_1_1");
+            menuFitWindow.Header = loader.GetString("M_PREV_STR_6_1_2");
+            menuQualitySetting.Header = loader.GetString("M_PREV_STR_6_2");
+            menuStandardQuality.Header = loader.GetString("M_PREV_STR_6_2_1");
+            menuHighQuality.Header = loader.GetString("M_PREV_STR_6_2_2");
+            menuExtraHighQuality.Header = loader.GetString("M_PREV_STR_6_2_3");
+            menuEasyExport.Header = loader.GetString("M_PREV_STR_6_3");
+            menuStopEasyExport.Header = loader.GetString("M_PREV_STR_6_4");
+            menuSetting.Header = loader.GetString("M_PREV_STR_6_5");
+            btnhelp.Content = loader.GetString("M_PREV_STR_7");
+            MenuHelp.Header = loader.GetString("M_PREV_STR_7_1");
+            menuAbout.Header = loader.GetString("M_PREV_STR_7_2");
+            qualityLinktxt.Content = loader.GetString("M_PREV_STR_8");
         }
 
         /// <summary>

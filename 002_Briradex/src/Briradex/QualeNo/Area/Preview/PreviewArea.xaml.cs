@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
-using PbServices.MediaEditor;
 using PbCore;
 using Qualeno.DataSource.ProjectData;
 namespace Briradex.QualeNo.Area.Preview
@@ -137,6 +136,9 @@ namespace Briradex.QualeNo.Area.Preview
         private void InitParam()
         {
             this.playArea.IsPreviewMainWindow = false;
+            btnPlay.ToolTip = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CTRL_TIP_1_1");
+            btnPause.ToolTip = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CTRL_TIP_1_2");
+            btAdjustScene.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_PREV_CTRL_6");
         }
 
         private void InitEvent()
@@ -190,7 +192,7 @@ namespace Briradex.QualeNo.Area.Preview
 
         private void OnCtrlPlayClick(object sender, RoutedEventArgs e)
         {
-            if (PlayStatus.paused == this.playArea.PlayStatus || PlayStatus.finished == this.playArea.PlayStatus)
+            if (PlayStatus.Play == this.playArea.PlayStatus)
             {
                 this.playArea.PausePreview();
 
@@ -225,10 +227,12 @@ namespace Briradex.QualeNo.Area.Preview
 
         private void OnVolumeValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            playArea.SetVolume(volume.Value, volume.IsMuted);
         }
 
         private void OnVolumeMuteChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
+            playArea.SetVolume(volume.Value, volume.IsMuted);
         }
         #endregion
 

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using PbCore;
-using PbAreas;
 using Briradex.QualeNo.Area.Preview;
 using PbControls;
 using Briradex.QualeNo.State;
@@ -159,6 +158,16 @@ namespace Briradex.QualeNo.Dialog.Preview
             m_MutingOffStyle = this.Resources["MutingOffStyle"] as Style;
             m_PlayButtonStyle = this.Resources["playButtonStyle"] as Style;
             m_PauseButtonStyle = this.Resources["pauseButtonStyle"] as Style;
+
+            btnRew.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_PREV_CTRL_1");
+            btnSlowRew.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_PREV_CTRL_2");
+            btnSlowForward.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_PREV_CTRL_4");
+            btnFF.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_PREV_CTRL_5");
+            btnExit.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_FPREV1_02_STR_1");
+            btnExportMovie.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_FPREV1_02_STR_2");
+            InitSwitchString();
+            btnSwitch.Content = m_Switch3DString;
+            btnSwitch.ToolTip = m_Switch3DTooltipString;
 
             if (win != null && playGrid != null)
             {
@@ -578,7 +587,7 @@ namespace Briradex.QualeNo.Dialog.Preview
                 catch (Qualeno.EngineFacade.FacadeException ex)
                 {
                   //设定了视频设置里的“视频输出是否复制到远程显示器上”的情况下
-                  if((int)Qualeno.EngineFacade.ErrorId.CanNot3DPlayerWhenOPMMode == ex.ErrorID)
+                  if(Qualeno.EngineFacade.ErrorId.CanNot3DPlayerWhenOPMMode == ex.ErrorID)
                   {
                      PbProjectMgr.IsPreview2D3DModeChanging = true;
                      Close();
@@ -648,7 +657,7 @@ namespace Briradex.QualeNo.Dialog.Preview
                     catch (Qualeno.EngineFacade.FacadeException ex)
                     {
                         //设定了视频设置里的“视频输出是否复制到远程显示器上”的情况下
-                        if ((int)Qualeno.EngineFacade.ErrorId.CanNot3DPlayerWhenOPMMode == ex.ErrorID)
+                        if (Qualeno.EngineFacade.ErrorId.CanNot3DPlayerWhenOPMMode == ex.ErrorID)
                         {
                             PbProjectMgr.IsPreview2D3DModeChanging = true;
                             Close();
@@ -1150,6 +1159,7 @@ namespace Briradex.QualeNo.Dialog.Preview
                 this.btnMuting.Style = m_MutingOnStyle;
                 this.btnMuting.ToolTip = PbResource.StringLoader.GlobalStringLoader.GetString("M_FPREV1_02_TIP_9_1");
             }
+            this.btnMuting.Content = this.btnMuting.ToolTip;
         }
 
         /// <summary>
@@ -1244,6 +1254,7 @@ namespace Briradex.QualeNo.Dialog.Preview
                 this.btnPlay.Style = m_PlayButtonStyle;
                 this.btnPlay.ToolTip = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CTRL_TIP_1_1");
             }
+            this.btnPlay.Content = this.btnPlay.ToolTip;
         }
 
         /// <summary>

@@ -810,6 +810,11 @@ namespace Briradex.QualeNo.Dialog.Preview
             StopPreview();
         }
 
+        private void OnVolumeChanged(object sender, RoutedEventArgs e)
+        {
+            Player.SetVolume(Ctrler.volume.Value, Ctrler.volume.IsMuted);
+        }
+
         public void PlayPreview()
         {
             Player.PlayPreview();
@@ -1000,6 +1005,7 @@ namespace Briradex.QualeNo.Dialog.Preview
             Ctrler.CtrlFDSlowPlay += new PlayCtrlArea.CtrlHandler(OnFDSlowPlayClick);
             Ctrler.CtrlBWSlowPlay += new PlayCtrlArea.CtrlHandler(OnBWSlowPlayClick);
             Ctrler.CtrlBackwardPlay += new PlayCtrlArea.CtrlHandler(OnBackwardPlayClick);
+            Ctrler.CtrlVolume += new PlayCtrlArea.CtrlHandler(OnVolumeChanged);
 
             // The Player event
             Player.PreviewError += new PreviewEventHandler(PlayerPreviewError);
@@ -1054,6 +1060,7 @@ namespace Briradex.QualeNo.Dialog.Preview
             Ctrler.CtrlFDSlowPlay -= new PlayCtrlArea.CtrlHandler(OnFDSlowPlayClick);
             Ctrler.CtrlBWSlowPlay -= new PlayCtrlArea.CtrlHandler(OnBWSlowPlayClick);
             Ctrler.CtrlBackwardPlay -= new PlayCtrlArea.CtrlHandler(OnBackwardPlayClick);
+            Ctrler.CtrlVolume -= new PlayCtrlArea.CtrlHandler(OnVolumeChanged);
 
             // The Play event
             Player.PreviewError -= new PreviewEventHandler(PlayerPreviewError);
