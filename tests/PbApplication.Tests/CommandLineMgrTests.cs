@@ -141,5 +141,52 @@ namespace PbApplication.Tests
             Assert.Equal(new object[] { project }, ((ArrayList)commands[0].Parameter.CommandValue).ToArray());
             Assert.Equal(CommandOption.Input, m_Mgr.CurrentCommandOption);
         }
+
+        // /tmp takes the project after it; with a second file the project is deleted after it is read
+        [Fact]
+        public void TempProjectKeepsTheFile()
+        {
+            string project = MakeFile("tmpprj.vmp");
+
+            Collection<ICommandLineCmd> commands = Parse("/tmp", project);
+
+            Assert.IsType<TempProjectParameterCommand>(Assert.Single(commands));
+            Assert.Equal(CommandOption.TempProject, commands[0].CommandOption);
+            TempProjectParameterArgs args = (TempProjectParameterArgs)commands[0].Parameter.CommandValue;
+            Assert.Equal(project, args.FileName);
+            Assert.False(args.IsDeleteProject);
+        }
+
+        [Fact]
+        public void TempProjectWithTwoFilesIsDeletedAfterwards()
+        {
+            string project = MakeFile("tmpprj.vmp");
+
+            Collection<ICommandLineCmd> commands = Parse("/tmp", project, project);
+
+            TempProjectParameterArgs args = (TempProjectParameterArgs)Assert.Single(commands).Parameter.CommandValue;
+            Assert.Equal(project, args.FileName);
+            Assert.True(args.IsDeleteProject);
+        }
+
+        [Fact]
+        public void DeleteTakesTheProjectAfterIt()
+        {
+            string project = MakeFile("story.vmp");
+
+            Collection<ICommandLineCmd> commands = Parse("/delete", project);
+
+            Assert.IsType<DeleteProjectCommand>(Assert.Single(commands));
+            Assert.Equal(CommandOption.DeleteProject, commands[0].CommandOption);
+            Assert.Equal(project, commands[0].Parameter.CommandValue);
+        }
+
+        // a switch without its file gives no command (and does not throw)
+        [Fact]
+        public void SwitchWithoutFileGivesNoCommand()
+        {
+            Assert.Empty(Parse("/tmp"));
+            Assert.Empty(Parse("/delete"));
+        }
     }
 }

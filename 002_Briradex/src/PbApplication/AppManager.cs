@@ -5,16 +5,9 @@ using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Interop;
 
-using Briradex.QualeNo.UserExperience;
 using Briradex.QualeNo.NotifyWindows;
 
-using PbServices.MediaEditor;
 using PbCore;
-using PbCore.CommonProcess;
-using PbServices;
-using PbFacadeIF.Common;
-using PbFacadeIF.MediaEditor;
-using PbFacadeIF.MediaEditor.ParameterStruct;
 
 namespace PbApplication
 {

@@ -213,7 +213,7 @@ namespace PbApplication
 
                         ReadOnlyCollection<string> values = args[0] as ReadOnlyCollection<string>;
                         TempProjectParameterArgs tempProjectParameterArgs;
-                        if (values != null)
+                        if (values != null && values.Count > 1)
                         {
                             tempProjectParameterArgs.IsDeleteProject = false;
 
@@ -244,7 +244,7 @@ namespace PbApplication
                     {
                         ReadOnlyCollection<string> values = args[0] as ReadOnlyCollection<string>;
 
-                        if (values != null)
+                        if (values != null && values.Count > 1)
                         {
                             if (CommandBuildChecker.Check(values[1], CommandOption.Project))
                             {
@@ -288,6 +288,16 @@ namespace PbApplication
                 return CommandOption.Input;
             }
 
+            if (commnadValue.ToLower() == "/tmp")
+            {
+                return CommandOption.TempProject;
+            }
+
+            if (commnadValue.ToLower() == "/delete")
+            {
+                return CommandOption.DeleteProject;
+            }
+
             if (-1 >= commnadValue.IndexOf(":"))
             {
                 commnadValue = Path.Combine(Directory.GetCurrentDirectory(), commnadValue);
@@ -306,16 +316,6 @@ namespace PbApplication
             if (System.IO.Directory.Exists(commnadValue))
             {
                 return CommandOption.Directory;
-            }
-
-            if (commnadValue.ToLower() == "/tmp")
-            {
-                return CommandOption.TempProject;
-            }
-
-            if (commnadValue.ToLower() == "/delete")
-            {
-                return CommandOption.DeleteProject;
             }
 
             return CommandOption.UnKnown;

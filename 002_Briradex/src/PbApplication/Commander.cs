@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows;
+using Briradex.QualeNo.State;
+using PbCore;
+using Qualeno.DataSource.ProjectData;
+
+namespace PbApplication
+{
+    /// <summary>
+    /// Project jobs shared by the screens (App.Commander): the save prompt when a window closes, opening a
+    /// project file into the preview, and the events around the making of the timeline
+    /// </summary>
+    public class Commander
+    {
+        #region Events
+
+        /// <summary>
+        /// The timeline is about to be made again (the preview releases the old one)
+        /// </summary>
+        public event EventHandler BeforeMakeTimeline;
+
+        /// <summary>
+        /// The timeline has been made
+        /// </summary>
+        public event EventHandler TimelineMaked;
+
+        #endregion
+
+        #region Public
+
+        /// <summary>
+        /// Raised by the timeline making before it starts
+        /// </summary>
+        public void RaiseBeforeMakeTimeline()
+        {
+            EventHandler handler = BeforeMakeTimeline;
+            if (null != handler)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Raised by the timeline making once it has finished
+        /// </summary>
+        public void RaiseTimelineMaked()
+        {
+            EventHandler handler = TimelineMaked;
+            if (null != handler)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Asks to save a project that holds materials and is changed or was never saved, and saves it;
+        /// cancels the closing when the user cancels the box or the save dialog
+        /// </summary>
+        /// <returns>the answer of the box; None when nothing was asked</returns>
+        public MessageBoxResult ClosingWindowHandler(CancelEventArgs e)
+        {
+            if (null == PbProjectMgr.CurrentProject || 0 == PbProjectMgr.CurrentProject.MaterialNum ||
+                !(PbProjectMgr.IsChanged || PbProjectMgr.IsNeverSaved))
+            {
+                return MessageBoxResult.None;
+            }
+
+            IMessageBoxParent parent = Application.Current.MainWindow as IMessageBoxParent;
+            MessageBoxResult result = PbMessageBox.ShowSaveProjectInfo(parent);
+            if (MessageBoxResult.Yes == result && !SaveProject(parent))
+            {
+                result = MessageBoxResult.Cancel;
+            }
+            if (MessageBoxResult.Cancel == result)
+            {
+                e.Cancel = true;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Lets the user choose a project file and opens it in the preview
+        /// </summary>
+        public void SelectAndLoadProjectFile(Window owner)
+        {
+            IMessageBoxParent parent = owner as IMessageBoxParent;
+            IOpenFileDialog dialog = OpenFileDialogManager.GetProjectFileSelectDialog(null == parent ? IntPtr.Zero : parent.Handle);
+            if (VistaFileDialogResualt.OK != dialog.Show() || 0 == dialog.FileNames.Count)
+            {
+                return;
+            }
+
+            if (MessageBoxResult.Cancel != ClosingWindowHandler(new CancelEventArgs()))
+            {
+                OpenProject((string)dialog.FileNames[0], false, owner);
+            }
+        }
+
+        /// <summary>
+        /// Loads the project (its materials go to the tray) and goes on to the preview through the timeline
+        /// states; when that fails the state of the window still shown is kept
+        /// </summary>
+        /// <returns>whether the timeline making (and so the preview) started</returns>
+        internal bool OpenProject(string fileName, bool isTempProject, Window owner)
+        {
+            if (!LoadProject(fileName, owner as IMessageBoxParent))
+            {
+                return false;
+            }
+            PbProjectMgr.IsTempProject = isTempProject;
+
+            AppState state = StateManager.CurrentState;
+            StateManager.SetState(AppState.asLoadProject);
+            StateManager.SetState(AppState.asMakeTimeline);
+            if (!PbProjectMgr.IsMakeTimelineOK)
+            {
+                StateManager.CurrentState = state;
+            }
+            return PbProjectMgr.IsMakeTimelineOK;
+        }
+
+        #endregion
+
+        #region Private
+
+        /// <summary>
+        /// Loads the project file; on success the tray holds the project's materials
+        /// </summary>
+        private static bool LoadProject(string fileName, IMessageBoxParent parent)
+        {
+            if (PbProjectMgr.RaiseProjectLoadedBegin())
+            {
+                return false;
+            }
+
+            List<IMaterial> materials = new List<IMaterial>();
+            ErrorMessager track = PbProjectMgr.CreateProjectTrack();
+            track.MessageParent = parent;
+            track.LoadEvent.OnLoadMaterial += delegate(object sender, IMaterial material) { materials.Add(material); };
+            LoadProjectErrorEventHander onError = delegate(LoadProjectErrorEventArgs e) { ErrorCase.ShowErrorMessage(e.FacadeException.ErrorID, parent); };
+
+            IProject oldProject = PbProjectMgr.CurrentProject;
+            PbProjectMgr.RegisteProjectLoadErrorEvent(onError);
+            PbProjectMgr.LoadProject(fileName, track);
+            PbProjectMgr.UnRegisteProjectLoadErrorEvent(onError);
+
+            bool success = (null != PbProjectMgr.CurrentProject && oldProject != PbProjectMgr.CurrentProject);
+            if (success)
+            {
+                PbMaterialMgr.ClearMaterial();
+                foreach (IMaterial material in materials)
+                {
+                    MaterialAdvanceBase materialAdvance = PbMaterialMgr.AddMaterial(material);
+                    if (null != materialAdvance)
+                    {
+                        PbMaterialMgr.GetMaterialCollection().Add(materialAdvance);
+                    }
+                }
+            }
+            PbProjectMgr.RaiseProjectLoadedEnd(success);
+            return success;
+        }
+
+        /// <summary>
+        /// Saves the project to its file, or to a file chosen in the save dialog when it was never saved
+        /// </summary>
+        /// <returns>false when the save dialog was cancelled</returns>
+        private static bool SaveProject(IMessageBoxParent parent)
+        {
+            IntPtr hwnd = (null == parent) ? IntPtr.Zero : parent.Handle;
+            string fileName = PbProjectMgr.CurrentProject.Filename;
+            if (PbProjectMgr.IsNeverSaved)
+            {
+                ISaveFileDialog dialog = OpenFileDialogManager.GetProjectFileSaveDialog(hwnd, PbProjectMgr.ProjectIndex);
+                if (VistaFileDialogResualt.OK != dialog.Show())
+                {
+                    return false;
+                }
+                fileName = dialog.SaveFileName;
+            }
+
+            PbProjectMgr.SaveProject(fileName, false, hwnd);
+            return true;
+        }
+
+        #endregion
+    }
+}
