@@ -10,6 +10,7 @@ namespace PbApplication.Tests
 {
     // The music library (003/005) loaded from a music folder that each test makes (the stand-in's
     // "Music" folder next to the program): three songs without tags and a text file.
+    [Collection("Music folder")]
     public class MusicLibraryTests : IDisposable
     {
         private const ulong AllChannels = 0xA0000000BFFFFFFFUL; // what PbChannelMgr asks for
@@ -58,7 +59,7 @@ namespace PbApplication.Tests
             return conditions;
         }
 
-        private class TemplateChannel : IChannelDataEx
+        internal class TemplateChannel : IChannelDataEx
         {
             public uint ChannelID { get; set; }
             public IMusicDataCollection MusicCollection { get; } = new MusicDataCollection();

@@ -46,7 +46,10 @@ namespace Briradex.QualeNo.Area.BackgroundMusic
             set
             {
                 currentVolume = value;
-                SetPlayerCommand(PreviewCommandID.OFF_SIGNAL_SCRBAR_VOLUME, currentVolume);
+                if (null != previewCommand)
+                {
+                    SetPlayerCommand(PreviewCommandID.OFF_SIGNAL_SCRBAR_VOLUME, currentVolume);
+                }
             }
         }
         #endregion

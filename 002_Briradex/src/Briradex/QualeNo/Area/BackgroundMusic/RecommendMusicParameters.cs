@@ -1,4 +1,3 @@
-using Briradex.DataSource;
 
 namespace Briradex.QualeNo.Area.BackgroundMusic {
   // ****************************************

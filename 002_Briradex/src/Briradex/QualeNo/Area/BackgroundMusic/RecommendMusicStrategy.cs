@@ -1,6 +1,5 @@
 namespace Briradex.QualeNo.Area.BackgroundMusic
 {
-    using EnginePackage.Data;
     using PbCore;
     using PbControls;
 
