@@ -116,13 +116,15 @@ namespace Briradex.QualeNo.Area.BackgroundMusic
 
         /// <summary>
         /// Fills the list for the current template (the template's music, a page of recommended songs and a row
-        /// for the user's own music) when it is shown first or the template changed, and selects the project's music
+        /// for the user's own music) when it is shown first, the template changed or the list (kept from an
+        /// earlier BGM view) offers another template's music; then selects the project's music
         /// </summary>
         public void InitializeBindingMusic()
         {
             this.StopMusic();
             this.m_CurrentTemplate = PbTemplateMgr.GetCurrentTemplate();
-            if (BackGroundMusicListCollection.IsFirstBGMView || BackGroundMusicListCollection.IsTemplateChaged)
+            if (BackGroundMusicListCollection.IsFirstBGMView || BackGroundMusicListCollection.IsTemplateChaged
+                || !string.Equals(this.Items[0].FilePath, this.m_CurrentTemplate.AudioFile, StringComparison.OrdinalIgnoreCase))
             {
                 this.Items.Clear();
                 string title = string.Format(StringLoader.GlobalStringLoader.GetString("M_BGM_STR_3"), this.m_CurrentTemplate.Name);
