@@ -10,7 +10,6 @@ using PreData = Qualeno.DataSource.PreviewData;
 using ProData = Qualeno.DataSource.ProjectData;
 using StringLoader = PbResource.StringLoader;
 using Qualeno.DataSource.PreviewData;
-using PbMaterialMetadataForm;
 using Qualeno.DataSource.ProjectData;
 using System.Collections.Generic;
 
@@ -231,7 +230,7 @@ namespace PbCore
                     PbFacadeManager.CreateHelperFacde().EnableScreenProtect(true);
                     PbFacadeManager.CreateHelperFacde().EnableSleep(true);
 
-                    playCommand.Id = PreviewCommandID.Play;
+                    playCommand.Id = PreviewCommandID.Destroy;
                     playCommand.raise_OnCommandChange(null);
 
                     playBorder.Child = null;
