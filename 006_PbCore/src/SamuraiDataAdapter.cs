@@ -38,6 +38,14 @@ namespace PbCore
         }
 
         /// <summary>
+        /// Asks for the chorus of a song file (FadePlayData): the helper service's data item reads the analysis of
+        /// its file itself (State, GetSabiItem), so there is no query of the program's to fill for it
+        /// </summary>
+        internal static void GetSamuraiMelodyData(Qualeno.HelperFacade.DataItemExtend item)
+        {
+        }
+
+        /// <summary>
         /// Makes sure the item has its thumbnail query
         /// </summary>
         internal static void VerifySamuraiMarkList(ISamuraiThumbnailItem item)

@@ -139,6 +139,11 @@ namespace PbCore
             get { return null == m_Template ? string.Empty : m_Template.PictureFile; }
         }
 
+        /// <summary>
+        /// The list item that shows the template (set by the list that makes it)
+        /// </summary>
+        public System.Windows.Controls.ListViewItem BindUIElement { get; set; }
+
         public ImageSource ImageSource
         {
             get { return m_ImageSource; }
