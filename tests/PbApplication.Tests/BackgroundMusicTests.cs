@@ -16,8 +16,6 @@ namespace PbApplication.Tests
     [Collection(MusicFolderCollection.NAME)]
     public class BackgroundMusicTests : IDisposable
     {
-        private readonly IMusicAccessFacade m_Facade;
-
         public BackgroundMusicTests()
         {
             Directory.CreateDirectory(CVepProxy.MusicFolder);
@@ -25,7 +23,6 @@ namespace PbApplication.Tests
             {
                 File.WriteAllBytes(Path.Combine(CVepProxy.MusicFolder, "Song" + i + ".mp3"), new byte[0]);
             }
-            m_Facade = MusicDataFacadeFactory.CreateMusicAccessFacadeInstance();
         }
 
         public void Dispose()
