@@ -59,7 +59,7 @@ namespace PbApplication.Tests
             return conditions;
         }
 
-        private class TemplateChannel : IChannelDataEx
+        internal class TemplateChannel : IChannelDataEx
         {
             public uint ChannelID { get; set; }
             public IMusicDataCollection MusicCollection { get; } = new MusicDataCollection();
