@@ -4,7 +4,6 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using PbCore;
 using Qualeno.DataSource.ProjectData;
-using Qualeno.DataSource.ProjectData.ClipInformation.Entities;
 
 namespace PreviewControls
 {

@@ -8,7 +8,7 @@ namespace Qualeno.EngineFacade
     /// <summary>
     /// An error of the engine.
     /// </summary>
-    public class FacadeException : Exception
+    public class FacadeException : Exception, IEngineError
     {
         #region Members
         private ErrorId m_ErrorID = ErrorId.Unknown;

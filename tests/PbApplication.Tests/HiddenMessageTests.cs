@@ -7,10 +7,14 @@ namespace PbApplication.Tests
 {
     // PBEnvironment.HiddenMessage keeps the "do not show again" ticks of PbMessageBox as bits in the registry
     // (HKCU). The tests put back the value they found and remove the keys they made.
+    [Collection(REGISTRY_COLLECTION)]
     public class HiddenMessageTests : IDisposable
     {
         private const string SUB_KEY = @"Software\Sony Corporation\PELVOVAN Movie Creator\1.0\Common";
         private const string VALUE_NAME = "HiddenMessage";
+
+        // the tests that write the program's keys run one after another
+        internal const string REGISTRY_COLLECTION = "HKCU";
 
         private readonly object m_Saved;
 
@@ -35,9 +39,13 @@ namespace PbApplication.Tests
                     key.SetValue(VALUE_NAME, m_Saved);
                 }
             }
+            RemoveEmptyKeys(SUB_KEY);
+        }
 
-            // remove the keys left empty, up to the Sony key
-            for (string path = SUB_KEY; path != "Software"; path = path.Substring(0, path.LastIndexOf('\\')))
+        // removes the keys left empty, up to the Sony key
+        internal static void RemoveEmptyKeys(string subKey)
+        {
+            for (string path = subKey; path != "Software"; path = path.Substring(0, path.LastIndexOf('\\')))
             {
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(path))
                 {

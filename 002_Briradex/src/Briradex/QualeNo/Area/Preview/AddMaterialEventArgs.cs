@@ -6,7 +6,6 @@ using System.Windows.Documents;
 
 using PbCore;
 using PbResource;
-using PbDataSource;
 using PbControls;
 
 namespace Briradex.QualeNo.Area.Preview

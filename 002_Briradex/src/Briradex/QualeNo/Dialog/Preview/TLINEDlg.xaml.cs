@@ -125,7 +125,7 @@ namespace Briradex.QualeNo.Dialog.Preview
         private void ShowMVCWarning()
         {
             bool isNotShow = false;
-            PbMessageBox.ShowMVCWaringMessage(System.Windows.Application.Current.MainWindow as IMessageBoxParent, ref isNotShow);
+            PbMessageBox.ShowMVCWaringMessage(System.Windows.Application.Current.MainWindow as IMessageBoxParent, out isNotShow);
         }
 
         /// <summary>
@@ -163,24 +163,24 @@ namespace Briradex.QualeNo.Dialog.Preview
                     {
                         switch (error.ErrorID)
                         {
-                            case (ErrorId)(Briradex.QualeNo.Application.PBCommon.MATERIAL_IMPOSSIBLE_PASS):
-                            case (ErrorId)(Briradex.QualeNo.Application.PBCommon.PROJECT_MATERIAL_IMPOSSIBLE_PASS):
+                            case (ErrorId)(PBCommon.MATERIAL_IMPOSSIBLE_PASS):
+                            case (ErrorId)(PBCommon.PROJECT_MATERIAL_IMPOSSIBLE_PASS):
                                 {
                                     break;
                                 }
-                            case (ErrorId)Briradex.QualeNo.Application.PBCommon.PROJECT_MATERAIL_TOMUCH_ERROR:
+                            case (ErrorId)PBCommon.PROJECT_MATERAIL_TOMUCH_ERROR:
                                 {
-                                    ErrorCase.ShowErrorMessage((ErrorId)(Briradex.QualeNo.Application.PBCommon.PROJECT_MATERAIL_TOMUCH_ERROR), this);
+                                    ErrorCase.ShowErrorMessage((ErrorId)(PBCommon.PROJECT_MATERAIL_TOMUCH_ERROR), this);
                                     break;
                                 }
-                            case (ErrorId)Briradex.QualeNo.Application.PBCommon.PROJECT_PIC_TOBIG_WIDTH_ERROR:
+                            case (ErrorId)PBCommon.PROJECT_PIC_TOBIG_WIDTH_ERROR:
                                 {
-                                    ErrorCase.ShowErrorMessage((ErrorId)(Briradex.QualeNo.Application.PBCommon.PROJECT_PIC_TOBIG_WIDTH_ERROR), this);
+                                    ErrorCase.ShowErrorMessage((ErrorId)(PBCommon.PROJECT_PIC_TOBIG_WIDTH_ERROR), this);
                                     break;
                                 }
-                            case (ErrorId)(Briradex.QualeNo.Application.PBCommon.PROJECT_PIC_TOBIG_HEIGHT_ERROR):
+                            case (ErrorId)(PBCommon.PROJECT_PIC_TOBIG_HEIGHT_ERROR):
                                 {
-                                    ErrorCase.ShowErrorMessage((ErrorId)(Briradex.QualeNo.Application.PBCommon.PROJECT_PIC_TOBIG_HEIGHT_ERROR), this);
+                                    ErrorCase.ShowErrorMessage((ErrorId)(PBCommon.PROJECT_PIC_TOBIG_HEIGHT_ERROR), this);
                                     break;
                                 }
                             default:

@@ -1,0 +1,11 @@
+using System;
+
+namespace PreviewControls
+{
+    /// <summary>
+    /// Event data of a mouse action on a thumbnail (no member is read)
+    /// </summary>
+    public class ThumbnailMouseEventArgs : EventArgs
+    {
+    }
+}
