@@ -13,6 +13,11 @@ namespace PbCore
         /// <summary>
         ///  Detail View
         /// </summary>
-        Detail
+        Detail,
+
+        /// <summary>
+        ///  By aspect: the templates without the category splitters (TemplateCategoryArea)
+        /// </summary>
+        ByAspect
     }
 }

@@ -295,6 +295,7 @@ namespace PbCore
                     }
                     break;
                 case DataViewMode.Detail:
+                case DataViewMode.ByAspect:
                     collection = m_TemplateCollection;
                     for (int i = 0; i < collection.Count; i++)
                     {

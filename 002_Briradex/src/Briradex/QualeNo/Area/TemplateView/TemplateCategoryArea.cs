@@ -46,7 +46,7 @@ namespace Briradex.QualeNo.Area.TemplateView
         private int m_InitCategoryIndex;		//初期カテゴリーのインデックス
 
         private Qualeno.DataSource.TemplateData.AspectType m_MovieAspect
-            = (Qualeno.DataSource.TemplateData.AspectType)(PbCore.PBEnvironment.Aspect);
+            = PbCore.MovieAspectConverter.ConvertAspectType(PbCore.PBEnvironment.MovieAspect);
 
         private TemplateCategoryList m_TemplateCategoryList;
         private TemplateCategoryList m_3DTemplateCategoryList;
@@ -176,7 +176,7 @@ namespace Briradex.QualeNo.Area.TemplateView
                 //Find the 3D templates directory
                 if (TEMPLATE_CATEGORY_3D_GUID == ta.CategoryId)
                 {
-                    m_3DDirectoryIndex = ta.CategoryIndex;
+                    m_CategoryIndex3D = m_3DDirectoryIndex = ta.CategoryIndex;
                 }
 
                 //Get the current select template
@@ -233,7 +233,7 @@ namespace Briradex.QualeNo.Area.TemplateView
                 m_InitCategoryIndex = GetInitIndex(FIRST_CATEGORY, templateAdvanceCollection);
             }
             //if disable display of disc template and is disc template select disc template, change template category
-            if (m_InitCategoryIndex > discDisplayIndex && !isFindDiscTemplate)
+            if (SELECT_NONE != discDisplayIndex && m_InitCategoryIndex > discDisplayIndex && !isFindDiscTemplate)
             {
                 m_InitCategoryIndex--;
             }

@@ -10,7 +10,6 @@ using Briradex.QualeNo.Area;
 using Briradex.QualeNo.State;
 using Briradex.QualeNo.Util;
 using Briradex.QualeNo.View.TemplateView;
-using Briradex.QualeNo.View.MainTabControlArea;
 using Briradex.QualeNo.View.BackgroundMusicView;
 
 using PbCore;
@@ -19,7 +18,6 @@ using PbResource;
 using PbApplication;
 using PbServiceCore;
 
-using EngineFacade;
 using System.Runtime.InteropServices;
 
 namespace Briradex.QualeNo.Dialog.TemplateAndBGM

@@ -11,7 +11,6 @@ namespace Briradex.QualeNo.View.TemplateView
     using PbResource;
     using Qualeno.DataSource.TemplateData;
     using System.Windows.Threading;
-    using EnginePackage.Data;
     using Briradex.QualeNo.Dialog.TemplateAndBGM;
 
     /// <summary>
@@ -207,7 +206,7 @@ namespace Briradex.QualeNo.View.TemplateView
                     }
 
                     bool bIsShown = true;
-                    if (MessageBoxResult.Yes == PbMessageBox.ShowIsOrNotDestroyTimeLine((IMessageBoxParent)Window.GetWindow(this), ref bIsShown))
+                    if (MessageBoxResult.Yes == PbMessageBox.ShowIsOrNotDestroyTimeLine((IMessageBoxParent)Window.GetWindow(this), out bIsShown))
                     {
                         //Set Selected Template
                         this.templateListArea.SetSelectedTemplate(bIsTemplateChanged);
@@ -313,6 +312,13 @@ namespace Briradex.QualeNo.View.TemplateView
 
         protected override void OnInit()
         {
+            this.categoryListArea.CategoryChangeEvent += new PTemplateCategoryAreaHandler(this.OnCategoryChange);
+            this.bottomArea.NextEvent += new PBottomAreaHandler(this.OnNext);
+            this.bottomArea.OkEvent += new PBottomAreaHandler(this.OnOk);
+            this.bottomArea.CancelEvent += new PBottomAreaHandler(this.OnCancel);
+            this.bottomArea.VolumeEvent += new PBottomAreaHandler(this.OnVolumnChanged);
+            this.bottomArea.DetailSettingRefreshEvent += new PBottomAreaHandler(this.OnDetailRefresh);
+            this.bottomArea.DetailSetChangedEvent += new PBottomAreaHandler(this.OnDetailSetChanged);
         }
 
         protected override void OnUninit()

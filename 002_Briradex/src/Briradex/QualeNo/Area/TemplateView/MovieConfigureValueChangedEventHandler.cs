@@ -1,0 +1,4 @@
+namespace Briradex.QualeNo.Area.TemplateView
+{
+    public delegate void MovieConfigureValueChangedEventHandler(object sender, MovieConfigureValueChangedEventArgs e);
+}
