@@ -6,6 +6,7 @@ namespace PbCore
         Material,
         Directory,
         Project,
-        Music
+        Music,
+        Folder = Directory
     }
 }

@@ -9,7 +9,11 @@ namespace PbCore
     public enum ItemLifetime : int
     {
         AfterSourceInitialized,
-        AfterClosed
+        AfterClosed,
+        Infinite,
+        Default = AfterSourceInitialized,
+        Window = AfterClosed,
+        OWNER = AfterClosed
     }
 
     internal delegate void ItemLifeEndedEventHandler(object sender, EventArgs e);

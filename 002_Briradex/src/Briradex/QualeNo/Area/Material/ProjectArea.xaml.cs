@@ -27,6 +27,11 @@ namespace Briradex.QualeNo.Area.Material
         public ProjectArea()
         {
             InitializeComponent();
+            NameText.Text = PbResource.StringLoader.GlobalStringLoader.GetString("M_MAT_STR_10");
+            DescriptionText1.Text = PbResource.StringLoader.GlobalStringLoader.GetString("M_MAT_STR_11");
+            linktxt.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_MAT_STR_12");
+            MakeMovieButton.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_MAT_STR_13");
+            OpenMovieButton.Content = PbResource.StringLoader.GlobalStringLoader.GetString("M_MAT_STR_14");
         }
 
         private void MakeMovie_Click(object sender, EventArgs e)

@@ -10,7 +10,6 @@ using Briradex.QualeNo.Area;
 using PbCore;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using PbAreas;
 using PbApplication;
 
 namespace Briradex.QualeNo.Dialog.Material
@@ -22,7 +21,7 @@ namespace Briradex.QualeNo.Dialog.Material
 	{
 		public MaterialDlg()
 		{
-			WindowConfigure.RegisteConfigure(this, new MaterialDlgWindowConfigureObject());
+			WindowConfigure.RegisteConfigure(this, new MainWindowConfigureObject());
 			PositonItemContainer.Register(this, ItemLifetime.Window);
 
             this.InitializeComponent();
