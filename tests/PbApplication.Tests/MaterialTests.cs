@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using PbCore;
+using Qualeno.DataSource.ProjectData;
+using Qualeno.EngineFacade;
 using Xunit;
 
 namespace PbApplication.Tests
@@ -8,7 +10,9 @@ namespace PbApplication.Tests
     /// <summary>
     /// The material screen: a folder dropped on the material window adds its material files
     /// (DragDropFileCollector.CollectMaterialFiles, which holds a WPF IDataObject and does not load under Mono,
-    /// collects them through FileFinder with DirectoryLevel.First).
+    /// collects them through FileFinder with DirectoryLevel.First); the file the engine cannot read is refused.
+    /// AddMaterialTaskCommand's limit (it asks PbMaterialMgr, whose WPF fields do not load under Mono) and the
+    /// tray's "already added" check (MaterialAdvanceCollection, whose items are WPF objects) are not tested here.
     /// </summary>
     public class MaterialTests : IDisposable
     {
@@ -59,10 +63,24 @@ namespace PbApplication.Tests
         [Fact]
         public void EmptyFolderGivesNoMaterials()
         {
-            Directory.CreateDirectory(Path.Combine(m_Folder, "empty", "sub"));
             MakeFile(Path.Combine("empty", "sub", "hill.png"));
 
             Assert.Empty(CollectFolder(Path.Combine(m_Folder, "empty")));
+        }
+
+        // what AddMaterialTaskCommand hands on as the error of the file (PbMaterialMgr.AddMaterial asks the engine):
+        // a file of no material kind or a missing one is refused with Add_Material_Error and not added to the project
+        [Fact]
+        public void UnreadableFileIsRefusedWithTheAddError()
+        {
+            string notes = MakeFile("notes.txt");
+            EngineFacade engine = new EngineFacade();
+            IProject project = engine.CreateProject(string.Empty, null);
+
+            Assert.Equal(ErrorId.Add_Material_Error, Assert.Throws<FacadeException>(() => engine.AddMaterial(project, notes)).ErrorID);
+            Assert.Equal(ErrorId.Add_Material_Error, Assert.Throws<FacadeException>(
+                () => engine.AddMaterial(project, Path.Combine(m_Folder, "gone.jpg"))).ErrorID);
+            Assert.Equal(0, project.MaterialNum);
         }
     }
 }

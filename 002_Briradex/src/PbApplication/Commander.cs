@@ -87,14 +87,18 @@ namespace PbApplication
         {
             IMessageBoxParent parent = owner as IMessageBoxParent;
             IOpenFileDialog dialog = OpenFileDialogManager.GetProjectFileSelectDialog(null == parent ? IntPtr.Zero : parent.Handle);
-            if (VistaFileDialogResualt.OK != dialog.Show() || 0 == dialog.FileNames.Count)
-            {
-                return;
-            }
-
-            if (MessageBoxResult.Cancel != ClosingWindowHandler(new CancelEventArgs()))
+            if (VistaFileDialogResualt.OK == dialog.Show() && 0 < dialog.FileNames.Count
+                && MessageBoxResult.Cancel != ClosingWindowHandler(new CancelEventArgs()))
             {
                 OpenProject((string)dialog.FileNames[0], false, owner);
+            }
+
+            // the material window stopped taking drops for the opening (MaterialDlg.OnOpenProject): it takes them again
+            // when it is still shown (once closed it has no material area)
+            Briradex.QualeNo.Dialog.Material.MaterialDlg materialDlg = owner as Briradex.QualeNo.Dialog.Material.MaterialDlg;
+            if (null != materialDlg)
+            {
+                materialDlg.SetMaterialDragFlag(true);
             }
         }
 

@@ -156,7 +156,8 @@ namespace Briradex.QualeNo.Dialog.Material
 			this.materialArea.PreviewClosed -= this.OnMaterialPreviewClosed;
 
 			if (StateManager.CurrentState != AppState.asSelectTemplate
-				&& StateManager.CurrentState != AppState.asPreview && StateManager.CurrentState != AppState.asSelectBGM)
+				&& StateManager.CurrentState != AppState.asPreview && StateManager.CurrentState != AppState.asSelectBGM
+				&& StateManager.CurrentState != AppState.asMakeTimeline)
 			{
 				StateManager.SetState(AppState.asClose);
 			}
