@@ -1,5 +1,4 @@
 using System;
-using EngineFacadeIF;
 using PbCore;
 
 namespace PbApplication
