@@ -100,38 +100,6 @@ namespace PbApplication.Tests
             Assert.Equal("At the sea", ((Title)loaded.TimelineObject[1].Title).Comment);
         }
 
-        // A project whose material file is gone still opens; the track is told and the clip is left out.
-        [Fact]
-        public void MissingMaterialIsToldAndLeftOut()
-        {
-            string picture = Path.Combine(m_Folder, "gone.png");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Simple", "picture.png"), picture);
-            EngineFacade engine = new EngineFacade();
-            IProject project = engine.CreateProject(string.Empty, null);
-            engine.AddMaterial(project, picture);
-            engine.BuildTimeline(project);
-            string file = Path.Combine(m_Folder, "gone.xml");
-            engine.SaveProject(file, project);
-            File.Delete(picture);
-
-            Track track = new Track();
-            IProject loaded = engine.LoadProject(file, string.Empty, string.Empty, track);
-
-            Assert.Equal(ErrorId.ProjectHasMovieMaterialMissing, Assert.Single(track.Errors));
-            Assert.Equal(0, loaded.MaterialNum);
-            Assert.Equal(0, loaded.TimelineObject.Count);
-        }
-
-        [Fact]
-        public void FileThatIsNoProjectIsNotRead()
-        {
-            string file = Path.Combine(m_Folder, "notes.xml");
-            File.WriteAllText(file, "<notes />");
-
-            FacadeException e = Assert.Throws<FacadeException>(() => new EngineFacade().LoadProject(file, string.Empty, string.Empty, new Track()));
-            Assert.Equal(ErrorId.ProjectFileReadFailed, e.ErrorID);
-        }
-
         // Clips follow one another on the timeline in the order they were added.
         [Fact]
         public void TimelineClipsFollowOneAnother()

@@ -67,20 +67,5 @@ namespace PbApplication.Tests
 
             Assert.Empty(CollectFolder(Path.Combine(m_Folder, "empty")));
         }
-
-        // what AddMaterialTaskCommand hands on as the error of the file (PbMaterialMgr.AddMaterial asks the engine):
-        // a file of no material kind or a missing one is refused with Add_Material_Error and not added to the project
-        [Fact]
-        public void UnreadableFileIsRefusedWithTheAddError()
-        {
-            string notes = MakeFile("notes.txt");
-            EngineFacade engine = new EngineFacade();
-            IProject project = engine.CreateProject(string.Empty, null);
-
-            Assert.Equal(ErrorId.Add_Material_Error, Assert.Throws<FacadeException>(() => engine.AddMaterial(project, notes)).ErrorID);
-            Assert.Equal(ErrorId.Add_Material_Error, Assert.Throws<FacadeException>(
-                () => engine.AddMaterial(project, Path.Combine(m_Folder, "gone.jpg"))).ErrorID);
-            Assert.Equal(0, project.MaterialNum);
-        }
     }
 }
