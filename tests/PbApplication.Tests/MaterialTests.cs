@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using PbCore;
 using Qualeno.DataSource.ProjectData;
-using Qualeno.EngineFacade;
 using Xunit;
 
 namespace PbApplication.Tests
