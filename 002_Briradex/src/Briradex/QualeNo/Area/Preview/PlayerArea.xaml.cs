@@ -41,6 +41,7 @@ namespace Briradex.QualeNo.Area.Preview
         private bool m_IsVolumeSet;
         private bool m_IsSeekBarDragging;
         private bool m_IsSeekBarUpdating;
+        private bool m_IsTimelineReleased;
         private readonly DispatcherTimer m_ShuttleTimer = new DispatcherTimer();
         private double m_ShuttleRate;
         #endregion
@@ -216,7 +217,7 @@ namespace Briradex.QualeNo.Area.Preview
         }
 
         /// <summary>
-        /// Goes to the frame (kept until a preview is bound)
+        /// Goes to the frame (kept until a preview is bound; after ReleaseTimeline it makes the changed timeline's preview again)
         /// </summary>
         public void SetPlayFrame(double frame)
         {
@@ -224,6 +225,10 @@ namespace Briradex.QualeNo.Area.Preview
             ShowPosition();
             if (null == m_PlayCommand)
             {
+                if (m_IsTimelineReleased)
+                {
+                    ReloadTimeLinePlayer(m_CurrentFrame, PlayStatus.Pause);
+                }
                 return;
             }
             PbPreviewMgr.RaisePreviewCommand(PreviewCommandID.Seek, m_PlayCommand, m_CurrentFrame);
@@ -348,11 +353,13 @@ namespace Briradex.QualeNo.Area.Preview
                 PbProjectMgr.BindPlayWindow(playBorder);
                 PbProjectMgr.ReleasePlayWindow(playCommand, playHandler);
                 PlayStatus = PlayStatus.Stop;
+                m_IsTimelineReleased = true;
             }
         }
 
         private void Attach(PreviewCommand playCommand, PreviewHandler playHandler, double frame, PlayStatus status)
         {
+            m_IsTimelineReleased = false;
             m_PlayCommand = playCommand;
             m_PlayHandler = playHandler;
             m_PlayHandler.OnPreviewStart += new PreviewStartHandler(Engine_OnPreviewStart);
