@@ -37,10 +37,6 @@ namespace PbCore
         private bool m_IsFillSoundData = false;
         private SoundOption m_SoundOption = SoundOption.None;
         private SamuraiDataList m_SoundDataList = new SamuraiDataList();
-        private bool m_IsFillThumbnailData = false;
-        private SamuraiDataList m_ThumbnailDataList = new SamuraiDataList();
-        private SamuraiMarkList m_MarkList = new SamuraiMarkList();
-        private GetMarkListLogEnum m_Log = GetMarkListLogEnum.None;
 
         #endregion
 
@@ -284,40 +280,6 @@ namespace PbCore
             m_IsFillSoundData = false;
             m_IsSoundItem = false;
             m_SoundOption = SoundOption.None;
-        }
-
-        #endregion
-
-        #region ISamuraiThumbnailItem Members
-
-        public bool IsFillThumbnailData
-        {
-            get { return m_IsFillThumbnailData; }
-            set { m_IsFillThumbnailData = value; }
-        }
-
-        public ISamuraiDataList ThumbnailDataList
-        {
-            get { return m_ThumbnailDataList; }
-        }
-
-        public ISamuraiMarkList MarkList
-        {
-            get { return m_MarkList; }
-        }
-
-        public GetMarkListLogEnum Log
-        {
-            get { return m_Log; }
-            set { m_Log = value; }
-        }
-
-        public void ResetSamuraiThumbnailItem()
-        {
-            m_ThumbnailDataList.Clear();
-            m_MarkList.Clear();
-            m_IsFillThumbnailData = false;
-            m_Log = GetMarkListLogEnum.None;
         }
 
         #endregion

@@ -17,6 +17,10 @@ namespace PbCore
         private Visibility m_ShowHighLight = Visibility.Hidden;
         private Visibility m_FilterVisibility = Visibility.Visible;
         private SamuraiPointStructArrayList m_PointList = new SamuraiPointStructArrayList();
+        private bool m_IsFillThumbnailData = false;
+        private SamuraiDataList m_ThumbnailDataList = new SamuraiDataList();
+        private SamuraiMarkList m_MarkList = new SamuraiMarkList();
+        private GetMarkListLogEnum m_Log = GetMarkListLogEnum.None;
 
         #endregion
 
@@ -129,6 +133,40 @@ namespace PbCore
         /// </summary>
         public virtual void UpdateFilterVisibility()
         {
+        }
+
+        #endregion
+
+        #region ISamuraiThumbnailItem Members (of the items that have thumbnails: Animation, SourceAdvance)
+
+        public bool IsFillThumbnailData
+        {
+            get { return m_IsFillThumbnailData; }
+            set { m_IsFillThumbnailData = value; }
+        }
+
+        public ISamuraiDataList ThumbnailDataList
+        {
+            get { return m_ThumbnailDataList; }
+        }
+
+        public ISamuraiMarkList MarkList
+        {
+            get { return m_MarkList; }
+        }
+
+        public GetMarkListLogEnum Log
+        {
+            get { return m_Log; }
+            set { m_Log = value; }
+        }
+
+        public void ResetSamuraiThumbnailItem()
+        {
+            m_ThumbnailDataList.Clear();
+            m_MarkList.Clear();
+            m_IsFillThumbnailData = false;
+            m_Log = GetMarkListLogEnum.None;
         }
 
         #endregion

@@ -26,10 +26,6 @@ namespace PbCore
         private ImageSource m_ImageSource = null;
         private Visibility m_IsPlaying = Visibility.Hidden;
 
-        private bool m_IsFillThumbnailData = false;
-        private SamuraiDataList m_ThumbnailDataList = new SamuraiDataList();
-        private SamuraiMarkList m_MarkList = new SamuraiMarkList();
-        private GetMarkListLogEnum m_Log = GetMarkListLogEnum.None;
 
         #endregion
 
@@ -252,38 +248,5 @@ namespace PbCore
 
         #endregion
 
-        #region ISamuraiThumbnailItem Members
-
-        public bool IsFillThumbnailData
-        {
-            get { return m_IsFillThumbnailData; }
-            set { m_IsFillThumbnailData = value; }
-        }
-
-        public ISamuraiDataList ThumbnailDataList
-        {
-            get { return m_ThumbnailDataList; }
-        }
-
-        public ISamuraiMarkList MarkList
-        {
-            get { return m_MarkList; }
-        }
-
-        public GetMarkListLogEnum Log
-        {
-            get { return m_Log; }
-            set { m_Log = value; }
-        }
-
-        public void ResetSamuraiThumbnailItem()
-        {
-            m_ThumbnailDataList.Clear();
-            m_MarkList.Clear();
-            m_IsFillThumbnailData = false;
-            m_Log = GetMarkListLogEnum.None;
-        }
-
-        #endregion
     }
 }
