@@ -26,7 +26,6 @@ namespace PbCore
         private ImageSource m_ImageSource = null;
         private Visibility m_IsPlaying = Visibility.Hidden;
 
-
         #endregion
 
         #region Constructor
@@ -247,6 +246,5 @@ namespace PbCore
         }
 
         #endregion
-
     }
 }
