@@ -1,5 +1,4 @@
 using System.IO;
-using Microsoft.Win32;
 
 namespace PbCore
 {
@@ -8,9 +7,7 @@ namespace PbCore
     /// </summary>
     public class CHMHelpManager
     {
-        // the help folder (as PBEnvironment.HelpPath reads it) and the program's help file in it
-        private const string HELP_REGISTRY_KEY = @"Software\Sony Corporation\PELVOVAN Creation Help";
-        private const string HELP_DIR_NAME = "HelpDir";
+        // the program's help file in the help folder (PBEnvironment.HelpPath)
         private const string VMSTORY_HELP_FILE = "VMStory.chm";
 
         /// <summary>
@@ -18,14 +15,7 @@ namespace PbCore
         /// </summary>
         public static ICHMHelp GetVMStoryHelpCHM()
         {
-            string helpDir = null;
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(HELP_REGISTRY_KEY))
-            {
-                if (null != key)
-                {
-                    helpDir = key.GetValue(HELP_DIR_NAME) as string;
-                }
-            }
+            string helpDir = PBEnvironment.HelpPath;
             if (string.IsNullOrEmpty(helpDir))
             {
                 return null;

@@ -144,7 +144,7 @@ namespace PbCore
         MCC_All = MCC_Recommended_Morning | MCC_Recommended_Noon | MCC_Recommended_Afternoon | MCC_Recommended_Night | MCC_Recommended_Midnight |
                         MCC_FineDay | MCC_RainyDay | MCC_Energized | MCC_SlowLife | MCC_Lounge | MCC_Classical | MCC_Urban | MCC_Extreme | MCC_Ballad | MCC_Retro |
                         MCC_Acoustic | MCC_Electronic | MCC_Instrumental | MCC_Vocal | MCC_GoodMorning | MCC_GoodNight | MCC_PartyTime | MCC_Housekeeping | MCC_Walking | MCC_Running |
-                        MCC_Meditation | MCC_SpringChannel | MCC_SummerChannel | MCC_AutumnChannel | MCC_WinterChannel | MCC_MerryChristmas | MCC_Explore,
+                        MCC_Meditation | MCC_SpringChannel | MCC_SummerChannel | MCC_AutumnChannel | MCC_WinterChannel | MCC_Explore,
 
         /// <summary>
         /// ◆New-pickup

@@ -32,7 +32,7 @@ namespace PbCore
                 {
                     if (GetCharWidth(str.Substring(0, i) + ID_OMIT) > controlWidth)
                     {
-                        return str.Substring(0, i - 1) + ID_OMIT;
+                        return str.Substring(0, i) + ID_OMIT;
                     }
                 }
             }

@@ -28,51 +28,20 @@ namespace PbCore
         /// </summary>
         protected override void InsertItem( int index, IMaterialAddedException item )
         {
-            CountException( item, 1 );
-
-            base.InsertItem( index, item );
-        }
-
-        /// <summary>
-        /// Remove, RemoveAt method calling
-        /// </summary>
-        protected override void RemoveItem( int index )
-        {
-            CountException( this[index], -1 );
-
-            base.RemoveItem( index );
-        }
-
-        /// <summary>
-        /// indexer set calling
-        /// </summary>
-        protected override void SetItem( int index, IMaterialAddedException item )
-        {
-            CountException( this[index], -1 );
-            CountException( item, 1 );
-
-            base.SetItem( index, item );
-        }
-
-        /// <summary>
-        /// 例外の種類ごとのカウンタを増減する
-        /// </summary>
-        private void CountException( IMaterialAddedException item, int step )
-        {
             if ( null != item )
             {
                 switch ( item.Option )
                 {
                     case MaterialAddedExceptionOption.Missing:
-                        m_MissingExceptionCount += step;
+                        m_MissingExceptionCount++;
                         break;
 
                     case MaterialAddedExceptionOption.Existed:
-                        m_ExistedExceptionCount += step;
+                        m_ExistedExceptionCount++;
                         break;
 
                     case MaterialAddedExceptionOption.OverSize:
-                        m_OverSizeExceptionCount += step;
+                        m_OverSizeExceptionCount++;
                         break;
 
                     default:
@@ -80,6 +49,8 @@ namespace PbCore
                         break;
                 }
             }       
+
+            base.InsertItem( index, item );
         }
 
         /// <summary>

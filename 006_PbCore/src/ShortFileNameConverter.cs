@@ -56,7 +56,7 @@ namespace PbCore
         {
             if (!string.IsNullOrEmpty(fullFileName))
             {
-                return fullFileName.LastIndexOf(Path.DirectorySeparatorChar) < fullFileName.LastIndexOf('.') ? fullFileName.Substring(fullFileName.LastIndexOf('.')) : string.Empty;
+                return 0 <= fullFileName.LastIndexOf('.') ? fullFileName.Substring(fullFileName.LastIndexOf('.')) : string.Empty;
             }
 
             return string.Empty;

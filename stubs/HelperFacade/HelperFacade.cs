@@ -1,5 +1,5 @@
-// Stands in for the native helper service (Qualeno.HelperFacade). The usage log does nothing; the shutdown, sleep and
-// screen saver switches are kept as state; Sony PMB is not installed; there is no 3D device; the file dialog is the
+// Stands in for the native helper service (Qualeno.HelperFacade). The usage log and the shutdown, sleep and
+// screen saver switches do nothing; Sony PMB is not installed; there is no 3D device; the file dialog is the
 // Windows Forms one; the shared storage is a memory-mapped file; IsSonyPelvovan answers false (no hardware check is
 // passed). The web video services are replaced by one service, a local folder named by the registry value
 // UploadFolder (HKCU, UPLOAD_KEY; default: a folder in My Videos): an upload copies the file there and answers its address.
@@ -22,11 +22,6 @@ namespace Qualeno.HelperFacade
         #endregion
 
         #region Fields
-        private IntPtr m_Handle = IntPtr.Zero;
-        private bool m_IsShutDownEnabled = true;
-        private string m_ShutDownReason = string.Empty;
-        private bool m_IsSleepEnabled = true;
-        private bool m_IsScreenProtectEnabled = true;
         private string m_UploadTitle = null;
         #endregion
 
@@ -56,22 +51,6 @@ namespace Qualeno.HelperFacade
                 }
             }
         }
-
-        /// <summary>False while a shutdown is blocked</summary>
-        public bool IsShutDownEnabled
-        {
-            get { return m_IsShutDownEnabled; }
-        }
-
-        public bool IsSleepEnabled
-        {
-            get { return m_IsSleepEnabled; }
-        }
-
-        public bool IsScreenProtectEnabled
-        {
-            get { return m_IsScreenProtectEnabled; }
-        }
         #endregion
 
         #region Usage log
@@ -95,23 +74,18 @@ namespace Qualeno.HelperFacade
         #region Shutdown and power
         public void AttachHandle(IntPtr hwnd)
         {
-            m_Handle = hwnd;
         }
 
         public void EnableShutDown(bool enable, string reason)
         {
-            m_IsShutDownEnabled = enable;
-            m_ShutDownReason = reason;
         }
 
         public void EnableSleep(bool enable)
         {
-            m_IsSleepEnabled = enable;
         }
 
         public void EnableScreenProtect(bool enable)
         {
-            m_IsScreenProtectEnabled = enable;
         }
         #endregion
 

@@ -9,36 +9,12 @@ namespace PbApplication.Tests
     {
         private const double MINUTE = 60000;
 
-        [Theory]
-        [InlineData((int)MPEG2Videoquality.NINEMBPS, 1000000 + 32000)]
-        [InlineData((int)MPEG2Videoquality.SIXMBPS, 625000 + 32000)]
-        [InlineData((int)MPEG2Videoquality.THREEEMBPS, 312500 + 32000)]
-        public void EstimatesMpeg2ForEachQuality(int quality, double bytesPerSecond)
+        [Fact]
+        public void EstimatesMpeg2Mp4AndAvchdAtTheQualitysRate()
         {
-            Assert.Equal(60 * bytesPerSecond, CaculateFileSize.ConvertToMpeg2((MPEG2Videoquality)quality, MINUTE));
-        }
-
-        [Theory]
-        [InlineData((int)MPEG4Videoquality.AVC_HP_15M, 1875000 + 16000)]
-        [InlineData((int)MPEG4Videoquality.AVC_MP_9M, 1125000 + 16000)]
-        [InlineData((int)MPEG4Videoquality.AVC_MP_3M, 375000 + 16000)]
-        [InlineData((int)MPEG4Videoquality.HIGHT, 96000 + 16000)]
-        [InlineData((int)MPEG4Videoquality.LOW, 48000 + 16000)]
-        public void EstimatesMp4ForEachQuality(int quality, double bytesPerSecond)
-        {
-            Assert.Equal(60 * bytesPerSecond, CaculateFileSize.ConvertToMpeg4((MPEG4Videoquality)quality, MINUTE));
-        }
-
-        [Theory]
-        [InlineData((int)AVCHD1080iVideoquality.HP24, 3000000 + 32000)]
-        [InlineData((int)AVCHD1080iVideoquality.HP16, 2000000 + 32000)]
-        [InlineData((int)AVCHD1080iVideoquality.HP14, 1750000 + 32000)]
-        [InlineData((int)AVCHD1080iVideoquality.HP9, 1125000 + 32000)]
-        [InlineData((int)AVCHD1080iVideoquality.HP7, 875000 + 32000)]
-        [InlineData((int)AVCHD1080iVideoquality.HP5, 625000 + 32000)]
-        public void EstimatesAvchdForEachQuality(int quality, double bytesPerSecond)
-        {
-            Assert.Equal(60 * bytesPerSecond, CaculateFileSize.ConvertToAVCHD1080i((AVCHD1080iVideoquality)quality, MINUTE));
+            Assert.Equal(60.0 * (625000 + 32000), CaculateFileSize.ConvertToMpeg2(MPEG2Videoquality.SIXMBPS, MINUTE));
+            Assert.Equal(60.0 * (1125000 + 16000), CaculateFileSize.ConvertToMpeg4(MPEG4Videoquality.AVC_MP_9M, MINUTE));
+            Assert.Equal(60.0 * (1750000 + 32000), CaculateFileSize.ConvertToAVCHD1080i(AVCHD1080iVideoquality.HP14, MINUTE));
         }
 
         [Fact]

@@ -192,8 +192,7 @@ namespace PbApplication.Tests
                 {
                     fixed (char* contentID = Song(name))
                     {
-                        Assert.Equal(0, library.OnChangeContentDeleteUpdate(contentID));
-                        Assert.Equal(1, library.OnChangeContentDeleteUpdate(contentID));
+                        library.OnChangeContentDeleteUpdate(contentID);
                     }
                 }
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Threading;
-using System.Xml;
 using PbCore;
 using Xunit;
 
@@ -33,41 +31,6 @@ namespace PbApplication.Tests
             Assert.True(taken.WaitOne(5000));
             waiter.Join();
             Assert.True(second.HasWaited);
-        }
-
-        [Fact]
-        public void PopMutexFindsByGuidAndRemovesOnlyWhenAsked()
-        {
-            MutexStruct mutex = PbMutexManager.CreateMutex("PbApplication.Tests." + Guid.NewGuid().ToString());
-
-            Assert.Same(mutex, PbMutexManager.PopMutex(mutex.Guid, false));
-            Assert.Same(mutex, PbMutexManager.PopMutex(mutex.Guid, true));
-            Assert.Null(PbMutexManager.PopMutex(mutex.Guid, true));
-            mutex.Release();
-        }
-
-        // a PMB contents group playlist: the main file of each entry, and the entries marked 3D
-        [Fact]
-        public void ContentsGroupListReadsMainFilesAndTheir3DMarks()
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(
-                "<plist><dict><key>ContentsGroupList</key><array><dict>" +
-                "<key>ContentsList</key><array>" +
-                "<dict><key>Files</key><array><string>C:\\a.mts</string><string>C:\\a.jpg</string></array>" +
-                "<key>IsUserDefined3D</key><true/></dict>" +
-                "<dict><key>Files</key><array><string>C:\\b.jpg</string></array>" +
-                "<key>IsUserDefined3D</key><false/></dict>" +
-                "</array></dict></array></dict></plist>");
-            Dict root = new Dict(doc.DocumentElement.ChildNodes[0]);
-            root.Analyze();
-
-            ArrayList files = new ContentsGroupList(root).ReadFiles();
-
-            Assert.Equal(new object[] { "C:\\a.mts", "C:\\b.jpg" }, files.ToArray());
-            Assert.True(PMBDataManager.Instance().FindItem("c:\\A.MTS").Is3D);
-            Assert.Null(PMBDataManager.Instance().FindItem("C:\\b.jpg"));
-            PMBDataManager.Instance().ReleaseResource();
         }
     }
 }

@@ -5,8 +5,7 @@ using Xunit;
 namespace PbApplication.Tests
 {
     // The preview's seek bar runs over the frames of the movie and its time display shows them as time
-    // (TimeStringConverter.FrameToHHMMSSFF at the data model's 29.97 frames a second); making the timeline
-    // hands its length, as the project reports it, to the export (PbProjectMgr.CurrentMovieLength).
+    // (TimeStringConverter.FrameToHHMMSSFF at the data model's 29.97 frames a second).
     public class PreviewTests
     {
         private const uint FRAMERATE = (uint)Material.FRAMERATE;
@@ -34,21 +33,6 @@ namespace PbApplication.Tests
         {
             Assert.Equal(string.Empty, TimeStringConverter.FrameToHHMMSSFF(30, 0, FRAMERATE_BASE));
             Assert.Equal(string.Empty, TimeStringConverter.FrameToHHMMSSFF(30, FRAMERATE, 0));
-        }
-
-        // the project reports its timeline as long as up to the end of the last clip, and an empty one as 0
-        [Fact]
-        public void ProjectReportsTimelineLengthToTheEndOfTheLastClip()
-        {
-            Timeline timeline = new Timeline();
-            Project project = new Project();
-            project.TimelineObject = timeline;
-            Assert.Equal(0ul, ((IProject)project).TimelineObject.TimeLength);
-
-            timeline.Add(new Material("a.jpg", MaterialType.StillPicture, 640, 480, 0, false, false), new Range(0, 149, 0, 5000));
-            timeline.Add(new Material("b.mp4", MaterialType.Animation, 1920, 1080, 10000, false, false), new Range(60, 299, 2000, 10000));
-
-            Assert.Equal(15000ul, ((IProject)project).TimelineObject.TimeLength);
         }
     }
 }

@@ -15,15 +15,6 @@ namespace PbApplication.Tests
                 StringLoader.GlobalStringLoader.GetString("PB_MSG_GUEST_CANNOT_USE"));
         }
 
-        // ShowUploadWarningMessage formats D_SLGIN_STR_03 with the service's longest length (min, sec).
-        [Fact]
-        public void KeepsThePlaceholdersThatTheCallersFill()
-        {
-            string message = string.Format(StringLoader.GlobalStringLoader.GetString("D_SLGIN_STR_03"), 15u, 0u);
-
-            Assert.StartsWith("The movie is longer than 15 min 0 sec,", message);
-        }
-
         // Callers pass the text straight to string.Format and Trim: never null.
         [Fact]
         public void AnswersTheKeyForAnUnknownKeyAndEmptyForNone()

@@ -94,7 +94,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
             // 全Vepデータ管理下の楽曲を更新
             ret = this.CreateMusicData(contentID, sizeProps, pPropertyList);
-            ret &= this.CreateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
+            ret = this.CreateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
             //chシーク処理
             UpdateMusicNumInChannel();
 
@@ -116,7 +116,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
             // 全Vepデータ管理下の楽曲を更新
             ret = this.RemoveMusicDataByContentID(contentID);
-            ret &= this.RemoveMusicDataFromChannelDataCollection(contentID);
+            ret = this.RemoveMusicDataFromChannelDataCollection(contentID);
             UpdateMusicNumInChannel();
 
             int resultValue;
@@ -137,7 +137,7 @@ namespace Qualeno.DataSource.MusicData
             Boolean ret = false;
 
             ret = UpdateMusicDataByContentID(contentID, sizeProps, pPropertyList);
-            ret &= UpdateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
+            ret = UpdateMusicDataFromChannelDataCollection(contentID, sizeProps, pPropertyList);
             UpdateMusicNumInChannel();
 
             int resultValue;
