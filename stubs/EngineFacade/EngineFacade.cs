@@ -3,7 +3,8 @@
 // Projects are saved and loaded for real (ProjectFile: XML, a <drp_edit> element once a timeline is made);
 // materials are read from their files (MaterialReader); a timeline has one clip per material; the templates are
 // read from category files (TemplateListReader, the shipped Templates folder by default); previews are clocks
-// with black windows (PreviewOperator); renders report progress and leave an empty file (RenderOperator).
+// with black windows (PreviewOperator); renders report progress and leave an MP4 telling the timeline's length
+// and nothing more (RenderOperator).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -192,13 +193,13 @@ namespace Qualeno.EngineFacade
             return ObtainImage(material, frame, 0, 0);
         }
 
-        /// <summary>A still picture read from its file; a movie frame is black</summary>
+        /// <summary>A still picture read from its file, turned as its orientation says; a movie frame is black</summary>
         public IThumbnailImage ObtainImage(IMaterial material, ulong frame, uint width, uint height, params object[] args)
         {
             BitmapSource image = null;
             if (MaterialType.StillPicture == material.Type)
             {
-                image = EngineImages.ReadPicture(material.Filename, width);
+                image = EngineImages.ReadPicture(material.Filename, width, material.Orientation);
             }
             return new ThumbnailImage(image ?? EngineImages.Blank(width, height), false);
         }
@@ -354,7 +355,7 @@ namespace Qualeno.EngineFacade
 
         public IRenderOperator CreateRender(ITimeline timeline)
         {
-            return new RenderOperator();
+            return new RenderOperator(null == timeline ? 0 : timeline.TimeLength);
         }
 
         private IPreviewOperator AddPreview(string key, PreviewOperator preview)

@@ -1,9 +1,11 @@
 // Part of the stand-in for the native video engine (Qualeno.EngineFacade): the pictures it gives. A still picture is
-// read from its file (WPF decodes it); a movie frame or a timeline frame is a black picture of the asked size.
+// read from its file (WPF decodes it) and turned as its orientation says; a movie frame or a timeline frame is a
+// black picture of the asked size.
 using System;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using Qualeno.DataSource.ProjectData;
 
 namespace Qualeno.EngineFacade
 {
@@ -12,11 +14,13 @@ namespace Qualeno.EngineFacade
         #region Constants
         private const int DEFAULT_WIDTH = 160;
         private const int DEFAULT_HEIGHT = 90;
+        /// <summary>Clockwise turn in degrees of each StillOrientationEnum by its number: unset, normal, turned left, upside down, turned right</summary>
+        private static readonly double[] TURN_ANGLES = { 0, 0, 270, 180, 90 };
         #endregion
 
         #region Methods
-        /// <summary>The picture file decoded to the width (0: its own size), or null when WPF cannot read it</summary>
-        internal static BitmapSource ReadPicture(string file, uint width)
+        /// <summary>The picture file decoded to the width (0: its own size) and turned as the orientation says, or null when WPF cannot read it</summary>
+        internal static BitmapSource ReadPicture(string file, uint width, StillOrientationEnum orientation)
         {
             try
             {
@@ -27,7 +31,10 @@ namespace Qualeno.EngineFacade
                 image.UriSource = new Uri(Path.GetFullPath(file));
                 image.EndInit();
                 image.Freeze();
-                return image;
+                int turn = (int)orientation;
+                BitmapSource turned = new TransformedBitmap(image, new RotateTransform(turn < TURN_ANGLES.Length ? TURN_ANGLES[turn] : 0));
+                turned.Freeze();
+                return turned;
             }
             catch (Exception)
             {

@@ -1,6 +1,7 @@
 // Stands in for the media reader of the native video engine (Qualeno.EngineFacade): it tells a file's kind by its
-// extension, a picture's size through System.Drawing, the length of WAV, AVI and MP4/MOV files from their headers
-// (other movies count as DEFAULT_MOVIE_LENGTH), and the file's date. Nothing is decoded.
+// extension, a picture's size through System.Drawing (a file it cannot read is refused), the length of WAV, AVI and
+// MP4/MOV files and the movie's size from their headers (other movies count as DEFAULT_MOVIE_LENGTH), the length of
+// other sounds (MP3, WMA, M4A ...) through TagLib#, and the file's date. Nothing is decoded.
 using System;
 using System.Globalization;
 using System.IO;
@@ -40,7 +41,7 @@ namespace Qualeno.EngineFacade
             return null;
         }
 
-        /// <summary>Reads what the engine knows of the file; throws Add_Material_Error when it is missing or of no known kind</summary>
+        /// <summary>Reads what the engine knows of the file; throws Add_Material_Error when it is missing, of no known kind or no readable picture</summary>
         internal static Material Read(string file)
         {
             MaterialType? kind = KindOf(file);
@@ -58,7 +59,7 @@ namespace Qualeno.EngineFacade
             }
             else
             {
-                length = ReadLength(file);
+                length = ReadLength(file, out width, out height);
             }
 
             string extension = Path.GetExtension(file).ToLowerInvariant();
@@ -71,7 +72,17 @@ namespace Qualeno.EngineFacade
         /// <summary>Length of a sound or movie file in milliseconds</summary>
         internal static ulong ReadLength(string file)
         {
+            double width;
+            double height;
+            return ReadLength(file, out width, out height);
+        }
+
+        /// <summary>Length of a sound or movie file in milliseconds, and the picture size a movie's headers tell</summary>
+        private static ulong ReadLength(string file, out double width, out double height)
+        {
             ulong length = 0;
+            width = 0;
+            height = 0;
             try
             {
                 using (BinaryReader reader = new BinaryReader(File.OpenRead(file)))
@@ -79,17 +90,21 @@ namespace Qualeno.EngineFacade
                     string head = Encoding.ASCII.GetString(reader.ReadBytes(12));
                     if (head.StartsWith("RIFF", StringComparison.Ordinal))
                     {
-                        length = ReadRiffLength(reader, head.Substring(8));
+                        length = ReadRiffLength(reader, head.Substring(8), ref width, ref height);
                     }
                     else if (head.Length == 12 && "ftyp" == head.Substring(4, 4))
                     {
                         reader.BaseStream.Position = 0;
-                        length = ReadMp4Length(reader, reader.BaseStream.Length);
+                        length = ReadMp4Length(reader, reader.BaseStream.Length, ref width, ref height);
                     }
                 }
             }
             catch (IOException)
             {
+            }
+            if (0 == length && MaterialType.Audio == KindOf(file))
+            {
+                length = ReadTagLength(file);
             }
             if (0 == length && MaterialType.Animation == KindOf(file))
             {
@@ -100,8 +115,6 @@ namespace Qualeno.EngineFacade
 
         private static void ReadPictureSize(string file, out double width, out double height)
         {
-            width = 0;
-            height = 0;
             try
             {
                 using (FileStream stream = File.OpenRead(file))
@@ -113,12 +126,29 @@ namespace Qualeno.EngineFacade
             }
             catch (Exception)
             {
-                // Not a picture System.Drawing can read: size unknown.
+                // Not a picture System.Drawing can read: the engine refuses it.
+                throw new FacadeException { ErrorID = ErrorId.Add_Material_Error };
             }
         }
 
-        /// <summary>WAV: data size / bytes per second; AVI: frames x microseconds per frame</summary>
-        private static ulong ReadRiffLength(BinaryReader reader, string form)
+        /// <summary>Length of a sound file as TagLib# reads it (as the music library does), 0 when it cannot</summary>
+        private static ulong ReadTagLength(string file)
+        {
+            try
+            {
+                using (TagLib.File tags = TagLib.File.Create(file))
+                {
+                    return (ulong)tags.Properties.Duration.TotalMilliseconds;
+                }
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>WAV: data size / bytes per second; AVI: frames x microseconds per frame, and the size, of the main header</summary>
+        private static ulong ReadRiffLength(BinaryReader reader, string form, ref double width, ref double height)
         {
             uint bytesPerSecond = 0;
             while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length)
@@ -143,16 +173,21 @@ namespace Qualeno.EngineFacade
                 {
                     uint microSecondsPerFrame = reader.ReadUInt32();
                     reader.ReadBytes(12);
-                    return (ulong)reader.ReadUInt32() * microSecondsPerFrame / 1000;
+                    uint frames = reader.ReadUInt32();
+                    reader.ReadBytes(12);
+                    width = reader.ReadUInt32();
+                    height = reader.ReadUInt32();
+                    return (ulong)frames * microSecondsPerFrame / 1000;
                 }
                 reader.BaseStream.Position = next;
             }
             return 0;
         }
 
-        /// <summary>MP4/MOV: duration / time scale of the movie header (moov/mvhd)</summary>
-        private static ulong ReadMp4Length(BinaryReader reader, long end)
+        /// <summary>MP4/MOV: duration / time scale of the movie header (moov/mvhd); the size of the first track header that has one (moov/trak/tkhd)</summary>
+        private static ulong ReadMp4Length(BinaryReader reader, long end, ref double width, ref double height)
         {
+            ulong length = 0;
             while (reader.BaseStream.Position + 8 <= end)
             {
                 long start = reader.BaseStream.Position;
@@ -162,17 +197,24 @@ namespace Qualeno.EngineFacade
                 {
                     size = ReadBigEndian(reader, 8);
                 }
-                if ("moov" == type)
+                if ("moov" == type || "trak" == type)
                 {
-                    return ReadMp4Length(reader, start + (long)size);
+                    length = Math.Max(length, ReadMp4Length(reader, start + (long)size, ref width, ref height));
                 }
-                if ("mvhd" == type)
+                else if ("mvhd" == type)
                 {
                     int version = reader.ReadByte();
                     reader.ReadBytes(3 + (0 == version ? 8 : 16));
                     ulong timeScale = ReadBigEndian(reader, 4);
                     ulong duration = ReadBigEndian(reader, 0 == version ? 4 : 8);
-                    return 0 == timeScale ? 0 : duration * 1000 / timeScale;
+                    length = 0 == timeScale ? 0 : duration * 1000 / timeScale;
+                }
+                else if ("tkhd" == type && 0 == width)
+                {
+                    int version = reader.ReadByte();
+                    reader.ReadBytes(3 + (0 == version ? 20 : 32) + 52); // times, track id, duration; layer, group, volume, matrix
+                    width = ReadBigEndian(reader, 4) >> 16;
+                    height = ReadBigEndian(reader, 4) >> 16;
                 }
                 if (size < 8)
                 {
@@ -180,7 +222,7 @@ namespace Qualeno.EngineFacade
                 }
                 reader.BaseStream.Position = start + (long)size;
             }
-            return 0;
+            return length;
         }
 
         private static ulong ReadBigEndian(BinaryReader reader, int count)

@@ -1,7 +1,8 @@
-// Part of the stand-in for the native video engine (Qualeno.EngineFacade): the project file. An XML file holding
-// what the project holds: its settings, template (with the texts of its titles), music, materials (with the user's
-// priority marks) and, once the timeline is made, the timeline in a <drp_edit> element (one <source> per clip, with
-// its range and title). Materials are read again from their files on load.
+// Part of the stand-in for the native video engine (Qualeno.EngineFacade): the project file. An XML file in the
+// namespace http://xmlns.sony.net/pelvovan/vcm holding what the project holds: its settings, template (with the texts
+// of its titles), music, materials in a <contents> element (with the user's priority marks) and, once the timeline is
+// made, the timeline in a <drp_edit> element (one <source> per clip, with its range and title). Materials are read
+// again from their files on load.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,13 +19,15 @@ namespace Qualeno.EngineFacade
         #region Constants
         /// <summary>Element of the timeline; PbProjectMgr.CheckHasTimeline looks for it</summary>
         internal const string TIMELINE_ELEMENT = "drp_edit";
+        /// <summary>Namespace of the elements; DiscExporter.DeleteMaterialInfoInProjectFile removes its contents element</summary>
+        private static readonly XNamespace VCM = "http://xmlns.sony.net/pelvovan/vcm";
         #endregion
 
         #region Save
         internal static void Save(string file, Project project)
         {
             List<IMaterial> materials = new List<IMaterial>(project.Materials);
-            XElement root = new XElement("project",
+            XElement root = new XElement(VCM + "project",
                 new XAttribute("uuid", project.Uuid),
                 new XAttribute("aspect", project.Aspect),
                 new XAttribute("voice", project.VoiceChoice),
@@ -37,10 +40,10 @@ namespace Qualeno.EngineFacade
             ITemplate template = project.TemplateObject;
             if (null != template)
             {
-                XElement element = new XElement("template", new XAttribute("category", template.CategoryId), new XAttribute("id", template.Id));
+                XElement element = new XElement(VCM + "template", new XAttribute("category", template.CategoryId), new XAttribute("id", template.Id));
                 for (int i = 0; i < template.Count; i++)
                 {
-                    element.Add(TitleXml.Write("title", template[i]));
+                    element.Add(TitleXml.Write(VCM + "title", template[i]));
                 }
                 root.Add(element);
             }
@@ -51,10 +54,10 @@ namespace Qualeno.EngineFacade
                 timeline = WriteTimeline(project.TimelineObject, materials);
             }
 
-            XElement materialsElement = new XElement("materials");
+            XElement materialsElement = new XElement(VCM + "contents");
             foreach (IMaterial material in materials)
             {
-                materialsElement.Add(new XElement("material",
+                materialsElement.Add(new XElement(VCM + "material",
                     new XAttribute("file", material.Filename),
                     new XAttribute("orientation", material.Orientation),
                     new XAttribute("treeD", material.TreeDFrameStructure),
@@ -84,7 +87,7 @@ namespace Qualeno.EngineFacade
         /// <summary>The timeline as a drp_edit element; materials of the clips missing from the list are added to it</summary>
         internal static XElement WriteTimeline(ITimeline timeline, List<IMaterial> materials)
         {
-            XElement element = new XElement(TIMELINE_ELEMENT);
+            XElement element = new XElement(VCM + TIMELINE_ELEMENT);
             for (int i = 0; i < timeline.Count; i++)
             {
                 ISource source = timeline[i];
@@ -94,7 +97,7 @@ namespace Qualeno.EngineFacade
                     materials.Add(source.Material);
                     index = materials.Count - 1;
                 }
-                XElement sourceElement = new XElement("source",
+                XElement sourceElement = new XElement(VCM + "source",
                     new XAttribute("material", index),
                     new XAttribute("frameBegin", source.ActiveRange.FrameBegin),
                     new XAttribute("frameDuration", source.ActiveRange.FrameDuration),
@@ -102,7 +105,7 @@ namespace Qualeno.EngineFacade
                     new XAttribute("timeDuration", source.ActiveRange.TimeDuration));
                 if (null != source.Title)
                 {
-                    sourceElement.Add(TitleXml.Write("title", source.Title));
+                    sourceElement.Add(TitleXml.Write(VCM + "title", source.Title));
                 }
                 element.Add(sourceElement);
             }
@@ -129,7 +132,7 @@ namespace Qualeno.EngineFacade
                     throw;
                 }
             }
-            if (null == root || "project" != root.Name.LocalName)
+            if (null == root || VCM + "project" != root.Name)
             {
                 throw new FacadeException { ErrorID = ErrorId.ProjectFileReadFailed };
             }
@@ -142,12 +145,12 @@ namespace Qualeno.EngineFacade
             project.MovieLength = (long)TitleXml.Number(root, "movieLength", (ulong)project.MovieLength);
             project.TacticOrder = Parse(root, "tactic", project.TacticOrder);
             project.BadShot = TitleXml.Flag(root, "badShot", project.BadShot);
-            project.TemplateObject = ReadTemplate(root.Element("template"), categories);
+            project.TemplateObject = ReadTemplate(root.Element(VCM + "template"), categories);
 
-            XElement timeline = root.Element(TIMELINE_ELEMENT);
+            XElement timeline = root.Element(VCM + TIMELINE_ELEMENT);
             List<IMaterial> materials = new List<IMaterial>();
-            XElement materialsElement = root.Element("materials");
-            foreach (XElement element in null == materialsElement ? new XElement[0] : materialsElement.Elements("material"))
+            XElement materialsElement = root.Element(VCM + "contents");
+            foreach (XElement element in null == materialsElement ? new XElement[0] : materialsElement.Elements(VCM + "material"))
             {
                 Material material = null;
                 try
@@ -211,13 +214,13 @@ namespace Qualeno.EngineFacade
                 template = new Template();
                 template.CategoryId = categoryId;
                 template.Id = id;
-                foreach (XElement title in element.Elements("title"))
+                foreach (XElement title in element.Elements(VCM + "title"))
                 {
                     template.AddTitle(new Title());
                 }
             }
             int i = 0;
-            foreach (XElement title in element.Elements("title"))
+            foreach (XElement title in element.Elements(VCM + "title"))
             {
                 if (i < template.Count)
                 {
@@ -231,7 +234,7 @@ namespace Qualeno.EngineFacade
         private static Timeline ReadTimeline(XElement element, List<IMaterial> materials)
         {
             Timeline timeline = new Timeline();
-            foreach (XElement sourceElement in element.Elements("source"))
+            foreach (XElement sourceElement in element.Elements(VCM + "source"))
             {
                 int index = (int)TitleXml.Number(sourceElement, "material", ulong.MaxValue);
                 if (index < 0 || index >= materials.Count || null == materials[index])
@@ -243,7 +246,7 @@ namespace Qualeno.EngineFacade
                     TitleXml.Number(sourceElement, "frameDuration", 0),
                     TitleXml.Number(sourceElement, "timeBegin", 0),
                     TitleXml.Number(sourceElement, "timeDuration", 0)));
-                XElement title = sourceElement.Element("title");
+                XElement title = sourceElement.Element(VCM + "title");
                 if (null != title)
                 {
                     source.Title = TitleXml.Read(title);

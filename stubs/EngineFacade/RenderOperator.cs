@@ -1,9 +1,10 @@
 // Stands in for the renderer of the native video engine (Qualeno.EngineFacade): on Start it creates the output
-// file (empty: nothing is encoded) and reports progress to 100 percent on its own thread, then the end; Cancel
-// stops it, deletes the file and reports an error. The settings (kind, qualities, standard, enhancement, out point)
-// are kept and change nothing.
+// file (an MP4 of no pictures whose movie header tells the timeline's length: nothing is encoded) and reports
+// progress to 100 percent on its own thread, then the end; Cancel stops it, deletes the file and reports an error.
+// The settings (kind, qualities, standard, enhancement, out point) are kept and change nothing.
 using System;
 using System.IO;
+using System.Text;
 using System.Threading;
 using Qualeno.DataSource.RenderData;
 using Qualeno.DataSource.TemplateData;
@@ -15,11 +16,14 @@ namespace Qualeno.EngineFacade
         #region Constants
         private const int STEP_PERCENT = 5;
         private const int STEP_MILLISECONDS = 100;
+        /// <summary>Size of a version 0 movie header box (mvhd)</summary>
+        private const uint MVHD_SIZE = 108;
         #endregion
 
         #region Fields
         private readonly RenderCommand m_Operate = new RenderCommand();
         private readonly RenderHandler m_EventHandler = new RenderHandler();
+        private readonly ulong m_Length;
         private string m_ExportFilename = string.Empty;
         private ExportMediaType m_ExportType = ExportMediaType.EotMp4;
         private AspectType m_AspectType = AspectType.AspectHD;
@@ -36,8 +40,10 @@ namespace Qualeno.EngineFacade
         #endregion
 
         #region Constructor
-        internal RenderOperator()
+        /// <summary>A render of a timeline of the length in milliseconds</summary>
+        internal RenderOperator(ulong length)
         {
+            m_Length = length;
             m_Operate.OnCommandChange += new RenderCommandHandler(OnCommandChange);
         }
         #endregion
@@ -146,7 +152,7 @@ namespace Qualeno.EngineFacade
         {
             try
             {
-                File.Create(m_ExportFilename).Dispose();
+                WriteMp4(m_ExportFilename, m_Length);
             }
             catch (Exception)
             {
@@ -165,6 +171,32 @@ namespace Qualeno.EngineFacade
                 Thread.Sleep(STEP_MILLISECONDS);
             }
             m_EventHandler.raise_OnRenderEnd(this, new RenderEventArgs(100));
+        }
+
+        /// <summary>An MP4 of no track whose movie header (moov/mvhd, time scale 1000) has the length as its duration</summary>
+        private static void WriteMp4(string file, ulong length)
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(file), Encoding.ASCII))
+            {
+                WriteBigEndian(writer, 16);
+                writer.Write("ftypisom".ToCharArray());
+                WriteBigEndian(writer, 0);
+                WriteBigEndian(writer, 8 + MVHD_SIZE);
+                writer.Write("moov".ToCharArray());
+                WriteBigEndian(writer, MVHD_SIZE);
+                writer.Write("mvhd".ToCharArray());
+                // version and flags, creation time, modification time, time scale, duration; the rest left 0
+                foreach (uint value in new uint[] { 0, 0, 0, 1000, (uint)length })
+                {
+                    WriteBigEndian(writer, value);
+                }
+                writer.Write(new byte[MVHD_SIZE - 28]);
+            }
+        }
+
+        private static void WriteBigEndian(BinaryWriter writer, uint value)
+        {
+            writer.Write(new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value });
         }
         #endregion
     }

@@ -1,10 +1,12 @@
 // Part of the stand-in for the native video engine (Qualeno.EngineFacade): reads the template categories from
 // category files (XML, root <category>): the given files, the category files in the given folders, or else the
-// ones shipped with the program in its Templates folder. File paths in a category file are relative to it.
+// ones shipped with the program in its Templates folder, the 3D category last. File paths in a category file are
+// relative to it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using Qualeno.DataSource.TemplateData;
@@ -16,6 +18,8 @@ namespace Qualeno.EngineFacade
         #region Constants
         /// <summary>Folder of the program that holds the shipped category files</summary>
         internal const string SHIPPED_FOLDER = "Templates";
+        /// <summary>Id of the 3D category, which TemplateCategoryArea expects after the others</summary>
+        private const string CATEGORY_3D_ID = "42DB7DC0-68C8-4e5b-B426-6DB26FC6C0F2";
         #endregion
 
         #region Methods
@@ -47,6 +51,11 @@ namespace Qualeno.EngineFacade
                 {
                     categories.Add(ReadCategory(root, Path.GetDirectoryName(file)));
                 }
+            }
+            ICategory category3D = categories.FirstOrDefault(delegate(ICategory category) { return CATEGORY_3D_ID == category.Id; });
+            if (categories.Remove(category3D))
+            {
+                categories.Add(category3D);
             }
             return categories;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
+using System.Xml;
 using Qualeno.DataSource.ProjectData;
 using Qualeno.DataSource.TemplateData;
 using Qualeno.EngineFacade;
@@ -74,7 +74,9 @@ namespace PbApplication.Tests
 
             string file = Path.Combine(m_Folder, "summer.xml");
             engine.SaveProject(file, project);
-            Assert.Single(XDocument.Load(file).Descendants("drp_edit"));
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            Assert.Equal(1, saved.GetElementsByTagName("drp_edit").Count); // as PbProjectMgr.CheckHasTimeline finds it
             template[0].Description = "changed after saving";
 
             Track track = new Track();
