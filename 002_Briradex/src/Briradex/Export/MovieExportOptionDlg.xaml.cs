@@ -17,7 +17,7 @@ namespace Briradex.Export
 
         #region Constructor
         /// <summary>
-        /// Shows the kind chosen last time; the web service only when one takes videos.
+        /// Shows the kind chosen last time; the web service only when one takes videos, the disc only when the disc program is installed.
         /// </summary>
         public MovieExportOptionDlg()
         {
@@ -30,6 +30,7 @@ namespace Briradex.Export
             this.btnCancel.Content = PbResource.StringLoader.GlobalStringLoader.GetString("PB_CMMN_BTN_CANCEL");
 
             this.rdoWeb.IsEnabled = new WebUploadExporter().IsAvailable();
+            this.rdoDisc.IsEnabled = new DiscExporter().IsAvailable();
             switch (PbExportManager.CurrentExportType)
             {
                 case ExportOptionType.EotWebUpload:
@@ -44,7 +45,7 @@ namespace Briradex.Export
 
                     break;
                 case ExportOptionType.EotExportToDisc:
-                    this.rdoDisc.IsChecked = true;
+                    (this.rdoDisc.IsEnabled ? this.rdoDisc : this.rdoFile).IsChecked = true;
                     break;
                 default:
                     this.rdoFile.IsChecked = true;
