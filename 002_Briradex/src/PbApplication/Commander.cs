@@ -103,20 +103,33 @@ namespace PbApplication
         }
 
         /// <summary>
-        /// Loads the project (its materials go to the tray) and goes on to the preview through the timeline
-        /// states; when that fails the state of the window still shown is kept
+        /// Loads the project (its materials go to the tray) and goes on to the preview: with the timeline the project
+        /// file holds, else through the making of the timeline; when that fails the state of the window still shown is kept
         /// </summary>
-        /// <returns>whether the timeline making (and so the preview) started</returns>
+        /// <returns>whether the preview (or the timeline making) started</returns>
         internal bool OpenProject(string fileName, bool isTempProject, Window owner)
         {
             if (!LoadProject(fileName, owner as IMessageBoxParent))
             {
                 return false;
             }
-            PbProjectMgr.IsTempProject = isTempProject;
+            PbProjectMgr.IsLoadingProjectHasTimeline = PbProjectMgr.IsTimelineMaked && PbProjectMgr.CheckHasTimeline(fileName);
 
             AppState state = StateManager.CurrentState;
             StateManager.SetState(AppState.asLoadProject);
+            if (PbProjectMgr.IsLoadingProjectHasTimeline)
+            {
+                // a preview shown closes in this change as if the user closed it (save question, asClose): the loaded
+                // project is not temporary until then, and the state is the new preview's again
+                PbSourceMgr.ClearOldCollection();
+                PbProjectMgr.CurrentMovieLength = (long)PbProjectMgr.CurrentProject.TimelineObject.TimeLength;
+                PbProjectMgr.IsTempProject = false;
+                StateManager.SetState(AppState.asPreview);
+                StateManager.CurrentState = AppState.asPreview;
+                PbProjectMgr.IsTempProject = isTempProject;
+                return true;
+            }
+            PbProjectMgr.IsTempProject = isTempProject;
             StateManager.SetState(AppState.asMakeTimeline);
             if (!PbProjectMgr.IsMakeTimelineOK)
             {
@@ -154,17 +167,30 @@ namespace PbApplication
             if (success)
             {
                 PbMaterialMgr.ClearMaterial();
+                AttachImageTaskCommand command = new AttachImageTaskCommand();
+                command.TaskWorking += OnAttachImage;
                 foreach (IMaterial material in materials)
                 {
                     MaterialAdvanceBase materialAdvance = PbMaterialMgr.AddMaterial(material);
                     if (null != materialAdvance)
                     {
                         PbMaterialMgr.GetMaterialCollection().Add(materialAdvance);
+                        command.AttachImageMaterialList.Add(materialAdvance);
                     }
                 }
+                ThreadTaskManager.Instance.AddCommand(command);
             }
             PbProjectMgr.RaiseProjectLoadedEnd(success);
             return success;
+        }
+
+        /// <summary>
+        /// A loaded material's tray picture is ready (on the task's thread: set on the program's thread)
+        /// </summary>
+        private static void OnAttachImage(object sender, TaskWorkingEventArgs e)
+        {
+            AttachImageTaskWorkingEventArgs arg = (AttachImageTaskWorkingEventArgs)e;
+            Application.Current.Dispatcher.BeginInvoke(new Action(delegate { arg.Material.ThumbnailImage = arg.ImageSource; }));
         }
 
         /// <summary>
