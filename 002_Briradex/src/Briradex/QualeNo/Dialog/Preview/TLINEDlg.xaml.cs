@@ -483,6 +483,7 @@ namespace Briradex.QualeNo.Dialog.Preview
                 this.previewArea.SetPlayFrame(e.Range);
             }
             this.IsClickOK = true;
+            PbProjectMgr.SetProjectChanged(WindowHandleGetter.GetWindowHandle(this.Owner));
 
             if (storyBoardArea.IsNewTimeLineRelease)
             {

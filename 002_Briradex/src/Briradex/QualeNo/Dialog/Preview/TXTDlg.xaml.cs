@@ -94,6 +94,7 @@ namespace Briradex.QualeNo.Dialog.Preview
         private void OnClickOK(object sender, RoutedEventArgs e)
         {
             this.m_IsClickOK = true;
+            PbProjectMgr.SetProjectChanged(WindowHandleGetter.GetWindowHandle(this.Owner));
             this.Close();
         }
 
