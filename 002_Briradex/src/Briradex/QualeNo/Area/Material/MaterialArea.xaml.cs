@@ -415,7 +415,8 @@ namespace Briradex.QualeNo.Area.Material
             args.RotateMinusEnable = args.RotateEnable;
             args.DeleteMaterialEnable = null == animation || AnimationExtendType.Tail != animation.AnimationExtendType;
             args.SetTo3DEnable = isOne && !material.IsOriginal3D;
-            args.SetTo3DChecked = TreeDStructureInfoEnum.Plain2DFrame != material.TreeDFrameStructure;
+            args.SetTo3DChecked = TreeDStructureInfoEnum.NoTreeD != material.TreeDFrameStructure
+                && TreeDStructureInfoEnum.Plain2DFrame != material.TreeDFrameStructure;
         }
 
         private void OnPreview(object sender, RoutedEventArgs e)
