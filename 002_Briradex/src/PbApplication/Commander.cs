@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows;
 using Briradex.QualeNo.State;
 using PbCore;
@@ -169,9 +170,8 @@ namespace PbApplication
                 PbMaterialMgr.ClearMaterial();
                 AttachImageTaskCommand command = new AttachImageTaskCommand();
                 command.TaskWorking += OnAttachImage;
-                foreach (IMaterial material in materials)
+                foreach (MaterialAdvanceBase materialAdvance in LoadTrayItems(materials))
                 {
-                    MaterialAdvanceBase materialAdvance = PbMaterialMgr.AddMaterial(material);
                     if (null != materialAdvance)
                     {
                         PbMaterialMgr.GetMaterialCollection().Add(materialAdvance);
@@ -182,6 +182,38 @@ namespace PbApplication
             }
             PbProjectMgr.RaiseProjectLoadedEnd(success);
             return success;
+        }
+
+        /// <summary>
+        /// The tray items of the loaded materials, in their order, made by LoadProjectMaterialTaskCommand; it is run here
+        /// and not queued, since a queued task ahead of it may wait for this thread
+        /// </summary>
+        private static MaterialAdvanceBase[] LoadTrayItems(List<IMaterial> materials)
+        {
+            MaterialAdvanceBase[] items = new MaterialAdvanceBase[materials.Count];
+            if (0 == materials.Count)
+            {
+                return items;
+            }
+            int reported = 0;
+            LoadProjectMaterialTaskCommand command = new LoadProjectMaterialTaskCommand(materials.Count);
+            command.TaskWorking += delegate(object sender, TaskWorkingEventArgs e)
+            {
+                // each material is reported on a thread of its own: the last one tells the wait to end
+                LoadProjectMaterialWorkingEventArgs arg = (LoadProjectMaterialWorkingEventArgs)e;
+                items[arg.AddedMaterialCount - 1] = arg.Material;
+                if (arg.MaterialCount == Interlocked.Increment(ref reported))
+                {
+                    command.WaitHandle.Set();
+                }
+            };
+            foreach (IMaterial material in materials)
+            {
+                command.AddMaterial(material);
+            }
+            command.Execute();
+            command.WaitHandle.WaitOne();
+            return items;
         }
 
         /// <summary>

@@ -670,6 +670,7 @@ namespace Briradex.QualeNo.Dialog.Preview
         {
             this.previewArea.Release();
             this.IsClickOK = true;
+            PbProjectMgr.SetProjectChanged(WindowHandleGetter.GetWindowHandle(this.Owner));
             this.m_IsTimeLineRelease = true;
         }
 
