@@ -118,11 +118,11 @@ namespace PbApplication
 
             AppState state = StateManager.CurrentState;
             StateManager.SetState(AppState.asLoadProject);
+            PbSourceMgr.ClearOldCollection();
             if (PbProjectMgr.IsLoadingProjectHasTimeline)
             {
                 // a preview shown closes in this change as if the user closed it (save question, asClose): the loaded
                 // project is not temporary until then, and the state is the new preview's again
-                PbSourceMgr.ClearOldCollection();
                 PbProjectMgr.CurrentMovieLength = (long)PbProjectMgr.CurrentProject.TimelineObject.TimeLength;
                 PbProjectMgr.IsTempProject = false;
                 StateManager.SetState(AppState.asPreview);
