@@ -635,7 +635,7 @@ namespace Briradex.Export
 
                     const string FORMATION = "({0})";
                     string tempname = this.m_strFileName;
-                    string tempfile = this.m_strOutfolder + "\\{0}" + this.m_strExtendName;
+                    string tempfile = this.m_strOutfolder.Replace("{", "{{").Replace("}", "}}") + "\\{0}" + this.m_strExtendName;
                     string tempfilepath = string.Format(tempfile, tempname);
 
                     if (File.Exists(tempfilepath))
