@@ -84,14 +84,26 @@ namespace Briradex.Export
             double dSpace = 0;
             try
             {
-                DriveInfo di = new DriveInfo(path);
-                if (di.IsReady)
+                if (!DiskInfoManager.IsUncPath(path))
                 {
-                    dSpace = di.TotalFreeSpace;
+                    DriveInfo di = new DriveInfo(path);
+                    if (di.IsReady)
+                    {
+                        dSpace = di.TotalFreeSpace;
+                    }
+                    else
+                    {
+                        dSpace = 0;
+                    }
                 }
                 else
                 {
-                    dSpace = 0;
+                    long FreeBytesAvailable = 0;
+                    long TotalNumberOfBytes = 0;
+                    long TotalNumberOfFreeBytes = 0;
+                    DiskInfoManager.GetDiskFreeSpaceEx(path, out FreeBytesAvailable, out TotalNumberOfBytes, out TotalNumberOfFreeBytes);
+
+                    dSpace = TotalNumberOfFreeBytes;
                 }
 
             }
