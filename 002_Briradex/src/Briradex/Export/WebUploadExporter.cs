@@ -62,6 +62,10 @@ namespace Briradex.Export
                     break;
                 }
             }
+            if (m_ServicesInfo == null)
+            {
+                return res;
+            }
             if (PbProjectMgr.CurrentMovieLength > m_ServicesInfo.MaxDuration * MESC)
             {
                 uint sec = m_ServicesInfo.MaxDuration % 60;// sec is the second part of maxDuration,for example maxDuration is 60sec, min is 1min,sec is 0sec
@@ -308,6 +312,7 @@ namespace Briradex.Export
                 }
 
                 PbExportManager.WebExportMp4OutPoint = (int)(shortData * FRAMERATE / FRAMERATEBASE / MESC);
+                returnFlag = (0 < shortData);
             }
 
             return returnFlag;
