@@ -187,7 +187,7 @@ namespace Briradex.QualeNo.Area.BackgroundMusic
             {
                 itemContainer = musicListView.ItemContainerGenerator.ContainerFromItem(item) as ListViewItem;
 
-                if (itemContainer.IsMouseOver)
+                if (itemContainer != null && itemContainer.IsMouseOver)
                 {
                     result = item;
                     itemContainer.IsSelected = true;
