@@ -73,6 +73,10 @@ namespace Briradex.QualeNo.Area.BackgroundMusic
                     this.beginFadeOutPoint = sabi.BeginFadeOutPoint;
                     this.endFadeOutPoint = sabi.EndFadeOutPoint;
                 }
+                else
+                {
+                    GetFadeData(musicLength);
+                }
             }
             else
             {
