@@ -232,11 +232,6 @@ namespace Briradex.QualeNo.Area.TemplateView
                 //set read height direction and position row
                 m_InitCategoryIndex = GetInitIndex(FIRST_CATEGORY, templateAdvanceCollection);
             }
-            //if disable display of disc template and is disc template select disc template, change template category
-            if (SELECT_NONE != discDisplayIndex && m_InitCategoryIndex > discDisplayIndex && !isFindDiscTemplate)
-            {
-                m_InitCategoryIndex--;
-            }
             return list;
         }
 
@@ -254,6 +249,18 @@ namespace Briradex.QualeNo.Area.TemplateView
                 }
             }
             return result;
+        }
+
+        private int GetCategoryListPosition(int categoryIndex)
+        {
+            for (int i = 0; i < m_TemplateCategoryList.Count; i++)
+            {
+                if (m_TemplateCategoryList[i].CategoryIndex == categoryIndex)
+                {
+                    return i;
+                }
+            }
+            return SELECT_NONE;
         }
 
         private bool CheckCategoryHaveItem(int categoryIndex, PbCore.TemplateAdvanceCollection templateAdvanceCollection)
@@ -309,7 +316,7 @@ namespace Briradex.QualeNo.Area.TemplateView
         {
             //set select item
             if (SELECT_NONE != m_CategoryIndex3D
-                && m_InitCategoryIndex >= m_CategoryIndex3D)
+                && m_InitCategoryIndex == m_CategoryIndex3D)
             {
                 this.category3DListView.SelectedIndex = m_InitCategoryIndex - m_CategoryIndex3D;
 
@@ -323,7 +330,7 @@ namespace Briradex.QualeNo.Area.TemplateView
             }
             else
             {
-                this.categorylistview.SelectedIndex = m_InitCategoryIndex;
+                this.categorylistview.SelectedIndex = this.GetCategoryListPosition(m_InitCategoryIndex);
 
                 //if template category area is actived than focus selected item
                 if (Briradex.QualeNo.State.AppState.asSelectTemplate == Briradex.QualeNo.State.StateManager.CurrentState && SELECT_NONE != this.categorylistview.SelectedIndex)
@@ -397,7 +404,7 @@ namespace Briradex.QualeNo.Area.TemplateView
         private void OnLsvCategoryNameSelectionChanged(Object sender, SelectionChangedEventArgs e)
         {
             TemplateCategoryListItem item = this.categorylistview.SelectedItem as TemplateCategoryListItem;
-            if (m_3DDirectoryIndex == this.categorylistview.SelectedIndex)
+            if (null != item && m_CategoryIndex3D == item.CategoryIndex)
             {
                 m_Is3DTemplate = true;
             }
