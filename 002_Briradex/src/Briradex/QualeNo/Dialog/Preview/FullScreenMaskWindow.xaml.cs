@@ -704,6 +704,14 @@ namespace Briradex.QualeNo.Dialog.Preview
             _timer.Stop();
             _timer.Tick -= new EventHandler(_timer_Tick);
 
+            if (m_ExitInfoTimer != null)
+            {
+                m_ExitInfoTimer.Stop();
+                m_ExitInfoTimer.Tick -= new EventHandler(this.m_ExitInfoTimer_Tick);
+                m_ExitInfoTimer.Dispose();
+                m_ExitInfoTimer = null;
+            }
+
             if (PbProjectMgr.Stereo3DPlayHelper.IsNeedAlwaysKeepActive)
             {
                 this.Deactivated -= new System.EventHandler(FullScreenMaskWindow_Deactivated);
