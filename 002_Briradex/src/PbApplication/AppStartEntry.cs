@@ -111,6 +111,7 @@ namespace PbApplication
                             {
                                 AppManager.SetSharedData(args);
                                 appMutexStusct.ReleaseNotClose();
+                                ResumeVcm();
                                 return;
                             }
                             else
@@ -128,6 +129,7 @@ namespace PbApplication
                             {
                                 AppManager.SetSharedData(args);
                                 appMutexStusct.ReleaseNotClose();
+                                ResumeVcm();
                                 return;
                             }
                             else
@@ -143,6 +145,7 @@ namespace PbApplication
                         {
                             AppManager.SetSharedData(args);
                             appMutexStusct.ReleaseNotClose();
+                            ResumeVcm();
                             return;
                         }
                         else
@@ -169,6 +172,7 @@ namespace PbApplication
                         appMutexStusct.ReleaseNotClose();
                     }
                     AppManager.StopListening();
+                    ResumeVcm();
                 }
 
 
@@ -213,6 +217,14 @@ namespace PbApplication
         {
 
             return (null == args || (args.Length == 0));
+        }
+
+        private static void ResumeVcm()
+        {
+            using (VcmMgrControl vcmMgr = new VcmMgrControl())
+            {
+                vcmMgr.Start();
+            }
         }
 
         private static void Startup(string[] args)
