@@ -45,12 +45,6 @@ namespace Qualeno.MusicAccessFacade
         unsafe private void Close()
         {
             this.LoadEvent.OnLoadStart -= new AudioLoadStartHandler(this.LoadEvent_OnLoadStart);
-
-	        if(m_hEvent.ToPointer() != null)
-	        {
-		        global::Module1.CloseHandle(m_hEvent.ToPointer());
-		        m_hEvent = new IntPtr(0);
-	        }
         }
 
         /// <summary>イベント解除</summary>
