@@ -32,7 +32,7 @@ namespace PbCore
                 {
                     if (GetCharWidth(str.Substring(0, i) + ID_OMIT) > controlWidth)
                     {
-                        return str.Substring(0, i) + ID_OMIT;
+                        return str.Substring(0, i - 1) + ID_OMIT;
                     }
                 }
             }
@@ -47,11 +47,12 @@ namespace PbCore
         /// <returns></returns>
         public static int GetCharWidth(string text)
         {
-            System.Windows.Forms.Control ctrl = new System.Windows.Forms.Control();
-            System.Drawing.Graphics g = ctrl.CreateGraphics();
-            System.Drawing.Font font = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont.FontFamily, System.Drawing.SystemFonts.DefaultFont.Size);
-
-            return (int)g.MeasureString(text, font).Width;
+            using (System.Windows.Forms.Control ctrl = new System.Windows.Forms.Control())
+            using (System.Drawing.Graphics g = ctrl.CreateGraphics())
+            using (System.Drawing.Font font = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont.FontFamily, System.Drawing.SystemFonts.DefaultFont.Size))
+            {
+                return (int)g.MeasureString(text, font).Width;
+            }
         }
 
         /// <summary>
@@ -61,11 +62,12 @@ namespace PbCore
         /// <returns></returns>
         public static int GetCharWidth(string text, System.Drawing.FontFamily fontFamily, float emSize)
         {
-            System.Windows.Forms.Control ctrl = new System.Windows.Forms.Control();
-            System.Drawing.Graphics g = ctrl.CreateGraphics();
-            System.Drawing.Font font = new System.Drawing.Font(fontFamily, emSize);
-
-            return (int)g.MeasureString(text, font).Width;
+            using (System.Windows.Forms.Control ctrl = new System.Windows.Forms.Control())
+            using (System.Drawing.Graphics g = ctrl.CreateGraphics())
+            using (System.Drawing.Font font = new System.Drawing.Font(fontFamily, emSize))
+            {
+                return (int)g.MeasureString(text, font).Width;
+            }
         }
 
         /// <summary>
