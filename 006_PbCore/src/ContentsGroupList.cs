@@ -37,6 +37,7 @@ namespace PbCore
             string[] keys = { "contentslist" };
             DictArray o = new DictArray(obj.NODE, keys);
             ArrayList files = new ArrayList();
+            bool hasFiles = false;
 
             o.Analyze();
             if (0 < o.Count)
@@ -98,11 +99,11 @@ namespace PbCore
                                 }
                             }
                         }
-                        return files;
+                        hasFiles = true;
                     }
                 }
             }
-            return null;
+            return hasFiles ? files : null;
         }
         #endregion
     }
