@@ -75,13 +75,24 @@ namespace PbCore
                     break;
                 }
 
-                if (0 == m_materialList.Count)
+                bool isEmpty;
+                object head = null;
+                lock (m_materialList)
+                {
+                    isEmpty = (0 == m_materialList.Count);
+                    if (false == isEmpty)
+                    {
+                        head = m_materialList[0];
+                    }
+                }
+
+                if (isEmpty)
                 {
                     Thread.Sleep(0);
                     continue;
                 }
                     
-                IMaterial data = m_materialList[0] as IMaterial;
+                IMaterial data = head as IMaterial;
                 
                 MaterialAdvanceBase material = null;
                 if (null != data)
@@ -96,9 +107,12 @@ namespace PbCore
                 long leftTime = eachTime * (m_MaterialCount - m_AddedCount);
                 OnTaskWorking(new LoadProjectMaterialWorkingEventArgs(material, m_MaterialCount, m_AddedCount, leftTime));
 
-                if (0 < m_materialList.Count)
+                lock (m_materialList)
                 {
-                    m_materialList.RemoveAt(0);
+                    if (0 < m_materialList.Count)
+                    {
+                        m_materialList.RemoveAt(0);
+                    }
                 }
             }
         }
