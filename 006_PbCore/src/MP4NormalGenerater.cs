@@ -38,7 +38,7 @@ namespace PbCore
             int iRe = APIs.ShellExecute(m_hwnd, "open", m_mp4Name, "", "", (int)APIs.ShowWindowCommands.SW_SHOW);
             if (iRe < 32)
             {
-                StringBuilder sb = new StringBuilder();
+                StringBuilder sb = new StringBuilder(200);
                 APIs.FormatMessage(APIs.FORMAT_MESSAGE_FROM_SYSTEM, IntPtr.Zero, APIs.GetLastError(), 0, sb, 200, 0);
                 PbMessageBox.ShowMP4ShellMessage(sb.ToString());
             }
