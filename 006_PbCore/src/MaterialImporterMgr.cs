@@ -93,6 +93,13 @@ namespace PbCore
 
                         OnImportFinished(ImportFinishedType.Normal);
                     }
+                    else
+                    {
+                        m_outputFiles = null;
+                        File.Delete(m_outputFileName);
+
+                        OnImportFinished(ImportFinishedType.NoFileImport);
+                    }
                 }
                 catch
                 {
