@@ -1259,7 +1259,7 @@ namespace PbCore
                 int _retVal;
                 if (Int32.TryParse(_key, out _retVal))
                 {
-                    if (0 <= _retVal)
+                    if (0 < _retVal)
                         return true;
                     else
                         return false;
