@@ -591,9 +591,9 @@ namespace PbCore
                         break;
                 }
                 thumbnailImage = PbManagerBase.Instance.EngineFacade.ObtainImage(stillPicture.Material, THUMBNAIL_FRAME_DEFAULT);
-                if (thumbnailImage.IsWeakImage)
+                if (thumbnailImage != null && thumbnailImage.IsWeakImage)
                     imageSource = thumbnailImage.WeakImage.Target as ImageSource;
-                else
+                else if (thumbnailImage != null)
                     imageSource = thumbnailImage.StrongImage;
             }
             catch (FacadeException e)
@@ -713,9 +713,9 @@ namespace PbCore
                         break;
                 }
                 thumbnailImage = PbManagerBase.Instance.EngineFacade.ObtainImage(stillPicture.Material, THUMBNAIL_FRAME_DEFAULT);
-                if (thumbnailImage.IsWeakImage)
+                if (thumbnailImage != null && thumbnailImage.IsWeakImage)
                     imageSource = thumbnailImage.WeakImage.Target as ImageSource;
-                else
+                else if (thumbnailImage != null)
                     imageSource = thumbnailImage.StrongImage;
             }
             catch (FacadeException e)
@@ -776,6 +776,8 @@ namespace PbCore
                 while (i != 0)
                 {
                     RemoveMaterial(m_MaterialCollection[0]);
+                    if (i == m_MaterialCollection.Count)
+                        break;
                     i = m_MaterialCollection.Count;
                 }
             }
@@ -789,6 +791,8 @@ namespace PbCore
                 while (i != 0)
                 {
                     RemoveIexploreMaterial(m_IexploreMaterialCollection[0]);
+                    if (i == m_IexploreMaterialCollection.Count)
+                        break;
                     i = m_IexploreMaterialCollection.Count;
                 }
             }
