@@ -127,6 +127,7 @@ namespace PbCore
         {
             m_IsInit = false;
 
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Clear();
@@ -148,6 +149,7 @@ namespace PbCore
         /// </summary>
         public static void GetPelvovanUpdateStringByID(int strID)
         {
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Enqueue(new CommandObject(strID, PelvovanUpdateCommand.GetStringCommand, IntPtr.Zero));
@@ -175,6 +177,7 @@ namespace PbCore
         /// <param name="hWnd">应用程序的重绘窗口handle，用来作为确认检查更新菜单对话框的Owner</param>
         public static void UpdateSoftWareByID(IntPtr hWnd)
         {
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Enqueue(new CommandObject(INVALID_ID, PelvovanUpdateCommand.UpdateCommand, hWnd));
@@ -191,6 +194,7 @@ namespace PbCore
         /// </summary>
         public static void DownLoadInfoByID()
         {
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Enqueue(new CommandObject(INVALID_ID, PelvovanUpdateCommand.DownloadCommand, IntPtr.Zero));
@@ -207,6 +211,7 @@ namespace PbCore
         /// </summary>
         public static void InstallInfoByID(IntPtr hWnd)
         {
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Enqueue(new CommandObject(INVALID_ID, PelvovanUpdateCommand.InstallCommand, hWnd));
@@ -232,6 +237,7 @@ namespace PbCore
         /// </summary>
         public static void MenuItemEnable()
         {
+            lock (m_CommandQueue)
             if (m_CommandQueue.Count > 0)
             {
                 m_CommandQueue.Enqueue(new CommandObject(INVALID_ID, PelvovanUpdateCommand.MenuEnableCommand, IntPtr.Zero));
@@ -272,9 +278,16 @@ namespace PbCore
                 {
                     m_WaitHandle.WaitOne();
                 }
-                if (m_CommandQueue.Count > 0)
+                CommandObject command = null;
+                lock (m_CommandQueue)
                 {
-                    CommandObject command = m_CommandQueue.Dequeue();
+                    if (m_CommandQueue.Count > 0)
+                    {
+                        command = m_CommandQueue.Dequeue();
+                    }
+                }
+                if (command != null)
+                {
                     switch (command.Command)
                     {
                         case PelvovanUpdateCommand.GetStringCommand:
