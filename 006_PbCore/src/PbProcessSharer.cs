@@ -22,11 +22,7 @@ namespace PbCore
         public void StopListening()
         {
             m_isStop = true;
-            m_waitHandle = new EventWaitHandle(false, EventResetMode.ManualReset, PBPROCESSSHARER_APPLICATION);
-            if (m_waitHandle != null)
-            {
-                m_waitHandle.Set();
-            }
+            m_stopHandle.Set();
         }
 
         public void SetSharedData(Object data)
@@ -55,7 +51,7 @@ namespace PbCore
             {
                 if (m_waitHandle != null)
                 {
-                    m_waitHandle.WaitOne();
+                    WaitHandle.WaitAny(new WaitHandle[] { m_waitHandle, m_stopHandle });
 
                     if (m_isStop)
                     {
@@ -72,5 +68,7 @@ namespace PbCore
         private bool m_isStop = false;
 
         private EventWaitHandle m_waitHandle;
+
+        private readonly EventWaitHandle m_stopHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
     }
 }
