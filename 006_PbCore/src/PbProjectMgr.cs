@@ -711,6 +711,9 @@ namespace PbCore
             catch (IOException)
             {
             }
+            catch (UnauthorizedAccessException)
+            {
+            }
         }
 
         /// <summary>
@@ -824,13 +827,13 @@ namespace PbCore
             {
                 PbManagerBase.Instance.EngineFacade.SaveProject(projectName, m_CurrentProject);
                 OnSaveProject(new SaveProjectEventArgs());
+                m_IsChanged = false;
+                m_IsTempProject = false;
             }
             catch (FacadeException exc)
             {
                 ErrorCase.ShowErrorMessage(exc.ErrorID);
             }
-            m_IsChanged = false;
-            m_IsTempProject = false;
             if (IntPtr.Zero != Hwnd)
             {
                 ProjectEndEdit(Hwnd);
