@@ -841,9 +841,9 @@ namespace PbCore
             if (null != item)
             {
 
-                double imageaspect = GetImageAspect(item.Material);
                 if (item.Material != null)
                 {
+                    double imageaspect = GetImageAspect(item.Material);
                     double width = (double)(item.Material.Width / imageaspect);
                     double height = (double)(item.Material.Height / imageaspect);
 
@@ -1019,7 +1019,8 @@ namespace PbCore
                 }
                 else
                 {
-                    m_SourceAttachImageCommand.Dispatcher.Invoke(DispatcherPriority.Send, new TaskWorkEndedEventHandler(m_SourceAttachImageCommand_TaskWorkEnded), sender, e);
+                    m_attachImageError = false;
+                    m_SourceAttachImageCommand = null;
                 }
             }
             else
@@ -2456,13 +2457,10 @@ namespace PbCore
 
             for (int i = 0; i < materialNames.Count; i++)
             {
-                if (SourceType.Video == m_SourceAdvanceCollection[i].Type)
+                IMaterialAdvanceBase materialadv = PbMaterialMgr.GetMaterialCollection().FindMaterial(materialNames[i]);
+                if (materialadv != null && materialadv is IAnimation)
                 {
-                    IMaterialAdvanceBase materialadv = PbMaterialMgr.GetMaterialCollection().FindMaterial(materialNames[i]);
-                    if (materialadv != null && materialadv is IAnimation)
-                    {
-                        (materialadv as IAnimation).Refresh();
-                    }
+                    (materialadv as IAnimation).Refresh();
                 }
             }
         }
