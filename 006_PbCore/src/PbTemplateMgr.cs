@@ -1061,7 +1061,7 @@ namespace PbCore
         /// <param name="playCommand">the template player command.</param>
         public static void GetMusicFilePlayer(string fileName, out PreviewHandler playHandler, out PreviewCommand playCommand)
         {
-            if (m_playBorder == null)
+            if (m_musicPlayBorder == null)
             {
                 playHandler = null;
                 playCommand = null;
