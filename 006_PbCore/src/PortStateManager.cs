@@ -612,10 +612,13 @@ namespace PbCore
 
                     }
                 }
-                m_IsTimeProcess = false;
             }
             catch
             {
+            }
+            finally
+            {
+                m_IsTimeProcess = false;
             }
         }
     }
