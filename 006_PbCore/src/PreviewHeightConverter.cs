@@ -12,7 +12,7 @@ namespace PbCore
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            if (values[0] != null && values[1] != null)
+            if (values[0] is double && values[1] is double)
             {
                 double width = (double)values[0];
 
