@@ -20,7 +20,7 @@ namespace PbCore
 
             if (TaskWorking != null)
             {
-                TaskWorking.BeginInvoke(this, e, null,null);
+                TaskWorking(this, e);
             }
 
         }
@@ -30,7 +30,7 @@ namespace PbCore
 
             if (AnalysisOneMaterialBegin != null)
             {
-                AnalysisOneMaterialBegin.BeginInvoke(this, e, null, null);
+                AnalysisOneMaterialBegin(this, e);
             }
 
         }
