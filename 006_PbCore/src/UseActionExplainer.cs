@@ -23,6 +23,11 @@ namespace PbCore
         /// </summary>
         private List<SessionSwitchReason> m_reasonList;
 
+        /// <summary>
+        /// Windowsロックの開始を通知済みかどうか
+        /// </summary>
+        private bool m_IsLockStarted;
+
         internal UseActionExplainer()
         {
             // スリープ・シャットダウンの情報を保持するリストを生成する
@@ -55,6 +60,7 @@ namespace PbCore
         {
             m_powerModeList.Clear();
             m_reasonList.Clear();
+            m_IsLockStarted = false;
         }
         
         /// <summary>
@@ -77,6 +83,7 @@ namespace PbCore
                         if (m_powerModeList.Count == 0)
                         {
                             OnExplainedStarted(UserAction.WinLock);
+                            m_IsLockStarted = true;
                         }
                         break;
                 }
@@ -94,7 +101,15 @@ namespace PbCore
                         }
                         break;
                     case SessionSwitchReason.SessionUnlock:
-                        OnExplainedEnded(UserAction.WinLock);
+                        if (!m_IsLockStarted && m_powerModeList.Count > 0
+                            && m_powerModeList[0] == PowerModes.Suspend)
+                        {
+                            OnExplainedEnded(UserAction.WinSleep);
+                        }
+                        else
+                        {
+                            OnExplainedEnded(UserAction.WinLock);
+                        }
                         ClearCache();
                         break;
                 }
