@@ -61,11 +61,14 @@ namespace PbCore
 
         public void Execute()
         {
-            if (m_Thread == null)
+            lock (m_CommandList)
             {
-                m_Thread = new Thread(Start);
-                m_Thread.Priority = ThreadPriority.AboveNormal;
-                m_Thread.Start();
+                if (m_Thread == null)
+                {
+                    m_Thread = new Thread(Start);
+                    m_Thread.Priority = ThreadPriority.AboveNormal;
+                    m_Thread.Start();
+                }
             }
         }
 
@@ -112,7 +115,10 @@ namespace PbCore
             {
                 m_Events[SELFEVENT_ID].Set();
             }
-            m_Thread = null;
+            lock (m_CommandList)
+            {
+                if (m_Thread == Thread.CurrentThread) { m_Thread = null; }
+            }
             OnWorkingFinished(EventArgs.Empty);
         }
 
@@ -140,7 +146,7 @@ namespace PbCore
                     {
                         m_IsTaskFull = false;
                     }
-                    if (m_CommandList.Count == 0) { break; }
+                    if (m_CommandList.Count == 0) { m_Thread = null; break; }
                 }
             }
         }

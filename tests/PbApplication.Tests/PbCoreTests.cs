@@ -32,5 +32,51 @@ namespace PbApplication.Tests
             waiter.Join();
             Assert.True(second.HasWaited);
         }
+
+        // a task handed to a work thread as it finishes its list (empty, its last run not yet ended) runs on a new thread
+        [Fact]
+        public void ATaskAddedAsTheWorkThreadEndsIsRun()
+        {
+            EndingWorker worker = new EndingWorker();
+            EmptyCommand first = new EmptyCommand();
+            worker.Late = new EmptyCommand();
+            ManualResetEvent lateRun = new ManualResetEvent(false);
+            worker.Late.TaskWorkEnded += delegate { lateRun.Set(); };
+
+            worker.AddTask(first);
+            worker.Execute();
+
+            Assert.True(lateRun.WaitOne(5000));
+        }
+
+        private class EndingWorker : WorkThreadBase
+        {
+            public ITaskCommand Late;
+
+            public EndingWorker() : base(new ManualResetEvent(false), new ManualResetEvent(true)) { }
+
+            protected override void Run(ITaskCommand CurrentCommand)
+            {
+                CurrentCommand.Execute();
+            }
+
+            protected override void Runed()
+            {
+                ITaskCommand late = Interlocked.Exchange(ref Late, null);
+                if (null != late)
+                {
+                    AddTask(late);
+                    Execute();
+                }
+                base.Runed();
+            }
+        }
+
+        private class EmptyCommand : TaskCommandBase
+        {
+            public override event TaskWorkingEventHandler TaskWorking { add { } remove { } }
+
+            protected override void Run() { }
+        }
     }
 }
