@@ -428,7 +428,7 @@ namespace PbCore
         //index: - 要SDK　[４０７２対応確認］ビデオマテリアル再生できなかったメッセージ処理
         public static MessageBoxResult ShowMaterialPreviewErrorInfo(IMessageBoxParent parent)
         {
-            // "ビデオ写真を再生することができませんでした" redmine 4651
+            // "ビデオ写真を再生することができませんでした"
             string message = m_stringLoader.GetString("PB_MSG_VIDEO_PLAY_ERROR");
 
             System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.None;
@@ -1538,7 +1538,6 @@ namespace PbCore
             return m_Converter.ConverteForm(result);
         }
 
-        // Redmine-3827
         public static MessageBoxResult ShowUploadCautionMessage(IMessageBoxParent parent, out bool IsChecked)
         {
             if ((PBEnvironment.HiddenMessage & 8) == 8) {
@@ -1570,7 +1569,6 @@ namespace PbCore
             return m_Converter.ConverteForm(result);
         }
 
-        // Redmine-3908
         public static MessageBoxResult ShowUploadWarningMessage(IMessageBoxParent parent, uint min, uint sec)
         {
             // 動画アップロード確認文

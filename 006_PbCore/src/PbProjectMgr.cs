@@ -307,7 +307,7 @@ namespace PbCore
         }
         /// <summary>
         /// indicate whether the project load error when making timeline.
-        /// Added for solving advance tool exception. Refer to workitem 13399
+        /// Added for solving advance tool exception.
         /// </summary>
         public static bool IsLoadMakingTimelineError
         {
@@ -734,14 +734,13 @@ namespace PbCore
             try
             {
                 string tempPath = string.Empty;
-                // workitem 10732
                 RepVMSToVMC(projectName);
                 IProject newPrj = PbManagerBase.Instance.EngineFacade.LoadProject(projectName, String.Empty, tempPath, track);
                 if (newPrj != null)
                 {
                     m_CurrentProject = newPrj;
 
-                    // workitem 10895 The application was shut down when clicked "Play" button in Video Editor.
+                    // The application was shut down when clicked "Play" button in Video Editor.
                     // Add the check for TimelineObject, because it is set to null when project is loaded 
                     // with missing simple pan/zoom music in project file.
                     if (CurrentProject.TimelineObject != null)
@@ -1706,7 +1705,6 @@ namespace PbCore
                     Preview2D3DModeChanging();
                 }
 
-                // Refactor workitem 12303 fix issues.
                 IsCurrent3DPlay = is3DMode;
                 if (Preview2D3DModeChanged != null)
                 {
