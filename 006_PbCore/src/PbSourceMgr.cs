@@ -1012,16 +1012,8 @@ namespace PbCore
             if (m_attachImageError)
             {
 
-                if (m_SourceAttachImageCommand.Dispatcher.CheckAccess())
-                {
-                    m_attachImageError = false;
-                    m_SourceAttachImageCommand = null;
-                }
-                else
-                {
-                    m_attachImageError = false;
-                    m_SourceAttachImageCommand = null;
-                }
+                m_attachImageError = false;
+                m_SourceAttachImageCommand = null;
             }
             else
             {
