@@ -87,7 +87,7 @@ namespace PbCore
 			if( framerate != 0 && framebase != 0 )
 			{
 				double FPS = (double)framerate / (double)framebase;
-				ulong totalSec = (ulong)(frame / FPS * 1000);
+				ulong totalSec = (ulong)(frame / FPS * SEC_TO_MSEC);
                 //TimeSpanに単位ミリ秒を変換。TimeSpanは単位ticks(100ナノ秒)。
 				TimeSpan  ts     = new TimeSpan((long)totalSec * MsecToTicks);
 				if (ts.Hours / 10 > 0)
@@ -133,9 +133,9 @@ namespace PbCore
 			if( framerate != 0 && framebase != 0 )
 			{
 				double FPS = (double)framerate / (double)framebase;
-				ulong totalSec = (ulong)(frame / FPS * 1000);
-                double temp    = (double)(frame / FPS * 1000);
-                int fffff = (int)temp % 1000;
+				ulong totalSec = (ulong)(frame / FPS * SEC_TO_MSEC);
+                double temp    = (double)(frame / FPS * SEC_TO_MSEC);
+                int fffff = (int)temp % SEC_TO_MSEC;
                 //TimeSpanに単位ミリ秒を変換。TimeSpanは単位ticks(100ナノ秒)。
 				TimeSpan  ts     = new TimeSpan((long)totalSec * MsecToTicks);
 				if (ts.Hours / 10 > 0)
@@ -196,14 +196,14 @@ namespace PbCore
 		public static string MsecToMMSS(ulong msec)
 		{
 			//秒単位以下の値(fffのうえ2桁)
-			ulong remainder = msec % 1000;
+			ulong remainder = msec % SEC_TO_MSEC;
 			if (remainder < FALF_SEC)
 			{
-				msec = ((msec / 1000) * 1000);//切り捨て
+				msec = ((msec / SEC_TO_MSEC) * SEC_TO_MSEC);//切り捨て
 			}
 			else
 			{
-				msec = (((msec / 1000) + 1) * 1000);//四捨五入
+				msec = (((msec / SEC_TO_MSEC) + 1) * SEC_TO_MSEC);//四捨五入
 			}
 
             //TimeSpanに単位ミリ秒を変換。TimeSpanは単位ticks(100ナノ秒)。
@@ -251,7 +251,7 @@ namespace PbCore
 		}	
 		public static double MSecToSec(ulong msec)
 		{
-			double sec = msec / (double)1000;
+			double sec = msec / (double)SEC_TO_MSEC;
 			double result = 0;
 			if (sec >= 0.5) 
 			{
@@ -259,7 +259,7 @@ namespace PbCore
 			}
 			else if ((0 <= sec) && (sec < 0.5))
 			{
-				result = (msec % 10) > 0 ? ((msec / 100) + 1) / (double)(10) : msec / (double)1000;
+				result = (msec % 10) > 0 ? ((msec / 100) + 1) / (double)(10) : msec / (double)SEC_TO_MSEC;
 			}
 
 			return result;
