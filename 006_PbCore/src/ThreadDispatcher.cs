@@ -154,7 +154,7 @@ namespace PbCore
 
                     int index = WaitHandle.WaitAny(m_ThreadEvents, timespan, true);
 
-                    IWorkingThread runnError = null;
+                    IWorkingThread workingThread = null;
 
                     if (WaitHandle.WaitTimeout == index)
                     {
@@ -164,7 +164,7 @@ namespace PbCore
                             m_Threads[idleIndex] = new WorkThreadInternval(m_SelfEvents[ENDEVENT_ID], m_ThreadEvents[idleIndex]);
                         }
 
-                        runnError = m_Threads[idleIndex];
+                        workingThread = m_Threads[idleIndex];
                     }
                     else
                     {
@@ -173,14 +173,14 @@ namespace PbCore
                             m_Threads[index] = new WorkThreadInternval(m_SelfEvents[ENDEVENT_ID], m_ThreadEvents[index]);
                         }
 
-                        runnError = m_Threads[index];
+                        workingThread = m_Threads[index];
                     }
 
                     currentTask.TaskWorkEnded += new TaskWorkEndedEventHandler(Current_TaskWorkEnded);
 
-                    runnError.AddTask(currentTask);
+                    workingThread.AddTask(currentTask);
 
-                    runnError.Execute();
+                    workingThread.Execute();
 
                     tempCache.RemoveAt(0);
                 }

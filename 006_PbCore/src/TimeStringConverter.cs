@@ -87,9 +87,9 @@ namespace PbCore
 			if( framerate != 0 && framebase != 0 )
 			{
 				double FPS = (double)framerate / (double)framebase;
-				ulong totalSec = (ulong)(frame / FPS * SEC_TO_MSEC);
+				ulong totalMsec = (ulong)(frame / FPS * SEC_TO_MSEC);
                 //TimeSpanに単位ミリ秒を変換。TimeSpanは単位ticks(100ナノ秒)。
-				TimeSpan  ts     = new TimeSpan((long)totalSec * MsecToTicks);
+				TimeSpan  ts     = new TimeSpan((long)totalMsec * MsecToTicks);
 				if (ts.Hours / 10 > 0)
 				{
 					str = string.Format("{0:00}:{1:00}:{2:00}.{3:00}",
@@ -133,11 +133,11 @@ namespace PbCore
 			if( framerate != 0 && framebase != 0 )
 			{
 				double FPS = (double)framerate / (double)framebase;
-				ulong totalSec = (ulong)(frame / FPS * SEC_TO_MSEC);
+				ulong totalMsec = (ulong)(frame / FPS * SEC_TO_MSEC);
                 double temp    = (double)(frame / FPS * SEC_TO_MSEC);
                 int fffff = (int)temp % SEC_TO_MSEC;
                 //TimeSpanに単位ミリ秒を変換。TimeSpanは単位ticks(100ナノ秒)。
-				TimeSpan  ts     = new TimeSpan((long)totalSec * MsecToTicks);
+				TimeSpan  ts     = new TimeSpan((long)totalMsec * MsecToTicks);
 				if (ts.Hours / 10 > 0)
 				{
 					str = string.Format("{0:00}:{1:00}:{2:00}.{3:00}",
