@@ -1,4 +1,4 @@
-// Stand-in for the native functions of the C++/CLI module (Module1) that the music library (003) calls:
+// Stand-in for the native functions of the C++/CLI module (Module1) that the music library (Qualeno.MusicAccessFacade) calls:
 // the BSTR length and the Win32 events (the real oleaut32/kernel32 behaviour: SysStringLen reads the BSTR's
 // length prefix, the event functions are the kernel32 ones), and the creation and deletion of the "Vep"
 // content database's proxy and event handler (see CVepProxy, CEventHandler).

@@ -1,4 +1,4 @@
-// Stand-in for the native shell functions of the C++/CLI module (Module1) that 001's file selection windows
+// Stand-in for the native shell functions of the C++/CLI module (Module1) that the file selection windows
 // (CFileTree, CFileList) and CMusicInfo call. The native memory and the Win32 window functions are the real
 // ones (the process heap, user32). There is no shell folder tree or file list: Window_Create makes a blank
 // child window in their place. There is no shell property reader: a property reads as an empty string.

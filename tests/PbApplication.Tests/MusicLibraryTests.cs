@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PbApplication.Tests
 {
-    // The music library (003/005) loaded from a music folder that each test makes (the stand-in's
+    // The music library (Qualeno.DataSource.MusicData, Qualeno.MusicAccessFacade) loaded from a music folder that each test makes (the stand-in's
     // "Music" folder next to the program): three songs without tags and a text file.
     [Collection(MusicFolderCollection.NAME)]
     public class MusicLibraryTests : IDisposable
