@@ -1009,16 +1009,8 @@ namespace PbCore
 
         static private void m_SourceAttachImageCommand_TaskWorkEnded(object sender, TaskWorkEndedEventArgs e)
         {
-            if (m_attachImageError)
-            {
-
-                m_attachImageError = false;
-                m_SourceAttachImageCommand = null;
-            }
-            else
-            {
-                m_SourceAttachImageCommand = null;
-            }
+            m_attachImageError = false;
+            m_SourceAttachImageCommand = null;
             foreach (Qualeno.DataSource.ProjectData.IMaterial material in m_materialsToDeleted)
             {
                 PbManagerBase.Instance.EngineFacade.RemoveMaterial(PbProjectMgr.CurrentProject, material);
