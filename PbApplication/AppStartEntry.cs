@@ -241,10 +241,7 @@ namespace PbApplication
             if (null != startappMutexStusct)
             {
                 startappMutexStusct.Close();
-                using (VcmMgrControl vcmMgr = new VcmMgrControl())
-                {
-                    vcmMgr.Start();
-                }
+                ResumeVcm();
             }
         }
     }
