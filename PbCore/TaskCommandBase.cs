@@ -109,8 +109,8 @@ namespace PbCore
 
         protected virtual void OnExecuted()
         {
-            m_Events[SELFEVENT_ID].Set();  // self event set
             m_Status = TaskCommandStatus.Init;
+            m_Events[SELFEVENT_ID].Set();  // self event set
             OnTaskWorkEnded(new TaskWorkEndedEventArgs());
         }
 

@@ -33,6 +33,15 @@ namespace PbApplication.Tests
             Assert.True(second.HasWaited);
         }
 
+        // the drop's kind comes from the extension: music is neither material nor project
+        [Fact]
+        public void MusicFilesAreToldByTheirExtension()
+        {
+            Assert.True(FileChecker.CheckFile("Rain.MP3", FileType.Music));
+            Assert.False(FileChecker.CheckFile("Rain.MP3", FileType.Material));
+            Assert.False(FileChecker.CheckFile("beach.jpg", FileType.Music));
+        }
+
         // a task handed to a work thread as it finishes its list (empty, its last run not yet ended) runs on a new thread
         [Fact]
         public void ATaskAddedAsTheWorkThreadEndsIsRun()
@@ -47,6 +56,26 @@ namespace PbApplication.Tests
             worker.Execute();
 
             Assert.True(lateRun.WaitOne(5000));
+        }
+
+        // the first stop waits for the run; the second, as the task ends, finds it no longer running and returns
+        [Fact]
+        public void AStopAsTheTaskEndsReturns()
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                BusyCommand task = new BusyCommand();
+                Thread worker = new Thread(task.Execute);
+                worker.Start();
+                task.Started.WaitOne();
+                Thread stopper = new Thread(() => { task.Stop(); task.Stop(); });
+                stopper.Start();
+
+                bool stopped = stopper.Join(1000);
+                task.SelfWaitHanlde.Set();
+                worker.Join();
+                Assert.True(stopped);
+            }
         }
 
         private class EndingWorker : WorkThreadBase
@@ -77,6 +106,19 @@ namespace PbApplication.Tests
             public override event TaskWorkingEventHandler TaskWorking { add { } remove { } }
 
             protected override void Run() { }
+        }
+
+        private class BusyCommand : TaskCommandBase
+        {
+            public readonly ManualResetEvent Started = new ManualResetEvent(false);
+
+            public override event TaskWorkingEventHandler TaskWorking { add { } remove { } }
+
+            protected override void Run()
+            {
+                Started.Set();
+                Thread.SpinWait(100000);
+            }
         }
     }
 }
