@@ -16,6 +16,11 @@ namespace PbCore
         private static readonly string[] MATERIAL_EXTENSIONS = { ".mpg", ".mpeg", ".m2ts", ".mmv", ".m2t", ".mp4", ".avi", ".wmv", ".bmp", ".jpg", ".jpeg", ".png", ".tif", ".tiff", ".arw", ".sr2", ".srf" };
 
         /// <summary>
+        /// 音楽ファイルの拡張子（OpenFileDialogManager の音楽フィルターと同じ）
+        /// </summary>
+        private static readonly string[] MUSIC_EXTENSIONS = { ".oma", ".aa3", ".wav", ".mp3", ".ac3", ".m4a", ".wma" };
+
+        /// <summary>
         /// プロジェクトファイルの拡張子
         /// </summary>
         private const string PROJECT_EXTENSION = ".vmp";
@@ -43,6 +48,8 @@ namespace PbCore
             {
                 case FileType.Material:
                     return 0 <= Array.IndexOf(MATERIAL_EXTENSIONS, extension);
+                case FileType.Music:
+                    return 0 <= Array.IndexOf(MUSIC_EXTENSIONS, extension);
                 case FileType.ProjectFile:
                     return PROJECT_EXTENSION == extension;
             }
