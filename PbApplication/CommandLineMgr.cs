@@ -298,6 +298,11 @@ namespace PbApplication
                 return CommandOption.DeleteProject;
             }
 
+            if (commnadValue.ToLower() == "/demo")
+            {
+                return CommandOption.ShopDemo;
+            }
+
             if (-1 >= commnadValue.IndexOf(":"))
             {
                 commnadValue = Path.Combine(Directory.GetCurrentDirectory(), commnadValue);

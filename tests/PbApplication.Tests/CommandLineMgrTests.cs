@@ -181,6 +181,13 @@ namespace PbApplication.Tests
             Assert.Equal(project, commands[0].Parameter.CommandValue);
         }
 
+        [Fact]
+        public void DemoSwitchGivesShopDemoCommand()
+        {
+            Assert.IsType<ShopDemoCommand>(Assert.Single(Parse("/DEMO")));
+            Assert.Equal(CommandOption.ShopDemo, m_Mgr.CurrentCommandOption);
+        }
+
         // a switch without its file gives no command (and does not throw)
         [Fact]
         public void SwitchWithoutFileGivesNoCommand()
