@@ -173,6 +173,30 @@ namespace PbApplication.Tests
             Assert.False(channel.HasMusic);
         }
 
+        // a song goes to the channels of its own bits: low bits for mood channels, high bits for the program's channels
+        [Fact]
+        public void AnAddedSongGoesToTheChannelsOfItsBits()
+        {
+            ChannelDataCollection channels = new ChannelDataCollection();
+            ChannelData snow = new ChannelData { ChannelBit = 1UL << 29 };
+            ChannelData fresh = new ChannelData { ChannelBit = (ulong)ChannalEnum.APP_NEW };
+            channels.AddItem(29, snow);
+            channels.AddItem(61, fresh);
+            MusicData song = new MusicData { Filename = Song("Rain.wav") };
+            song.ChannelDataBit.mccBit = 1UL << 29;
+
+            channels.AddMusicData(song);
+
+            Assert.Single(snow.Musics);
+            Assert.Empty(fresh.Musics);
+
+            MusicData newSong = new MusicData { Filename = Song("Night.wma") };
+            newSong.ChannelDataBit.appBit = (ulong)ChannalEnum.APP_NEW;
+            channels.AddMusicData(newSong);
+            Assert.Single(snow.Musics);
+            Assert.Single(fresh.Musics);
+        }
+
         [Fact]
         public unsafe void ADeletedContentLeavesTheLibraryAndEveryChannel()
         {

@@ -61,10 +61,14 @@ namespace Qualeno.DataSource.MusicData
                 uint fch_h = (uint)(((fch) & (ulong)0xFFFFFFFF00000000) >> 32);
                 if (0 != fch_h)
                 {
-                    if (fch_h == (fch_h & (item as MusicData).ChannelDataBit.mccBit))
+                    if (fch_h == (fch_h & ((item as MusicData).ChannelDataBit.appBit >> 32)))
                     {
                         (obj as ChannelData).AddMusicData(item);
                     }
+                }
+                else if (fch_l == (fch_l & (item as MusicData).ChannelDataBit.mccBit))
+                {
+                    (obj as ChannelData).AddMusicData(item);
                 }
             }
         }
